@@ -120,7 +120,7 @@ public class CheetahBehaviour : MonoBehaviour {
             Invoke("WaitForTrue", 3f);
             waitingHealth = false;
             StaticVariables.mHealth -= 15f;
-            GameObject.Find("red").GetComponent<HealthBarManager>().SendMessage("HealthManager");
+            GameObject.Find("red").GetComponent<HealthBarManagerTiger>().SendMessage("HealthManager");
         }
     }
 

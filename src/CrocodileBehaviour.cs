@@ -111,7 +111,7 @@ public class CrocodileBehaviour : MonoBehaviour
             Invoke("WaitForTrue", 5);
             waitingHealth = false;
             StaticVariables.mHealth -= 10;
-            GameObject.Find("red").GetComponent<HealthBarManager>().SendMessage("HealthManager");
+            GameObject.Find("red").GetComponent<HealthBarManagerTiger>().SendMessage("HealthManager");
         }
 
 	}

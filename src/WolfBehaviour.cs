@@ -124,7 +124,7 @@ public class WolfBehaviour : MonoBehaviour {
 			Invoke("WaitForTrue",5.0f);
 			waitingHealth = false;
 			StaticVariables.mHealth  = StaticVariables.mHealth - 10;
-			GameObject.Find("red").GetComponent<HealthBarManager>().SendMessage("HealthManager");
+			GameObject.Find("red").GetComponent<HealthBarManagerTiger>().SendMessage("HealthManager");
 		}
 	}
 	

@@ -168,7 +168,7 @@ public class enemybehaviour : MonoBehaviour {
 			Invoke("WaitForTrue", 3f);
 			waitingHealth = false;
 		
-			GameObject.Find("red").GetComponent<HealthBarManager>().SendMessage("HealthManagerTiger");
+			GameObject.Find("red").GetComponent<HealthBarManagerTiger>().SendMessage("HealthManagerTiger");
 		}
 	}
 	
