@@ -100,9 +100,9 @@ public class MenuFlowTests
     }
 
     /// <summary>The level picker: nine numbered level buttons, nine lock covers, back and video.</summary>
-    static LevelClickListeners Picker()
+    LevelClickListeners Picker()
     {
-        Host.HudCamera();
+        audio = Host.HudCamera();
         Host.Add<SpriteRenderer>("loading").enabled = false;
         var dark = Host.Obj("DarkButtons");
         var bright = Host.Obj("BrightButtons");
@@ -203,7 +203,7 @@ public class MenuFlowTests
         Picker();
         Host.Frames(1);
         Assert.Equal(3, PlayerPrefs.GetInt("UnlockedLevels"));
-        Assert.True(Host.Source(audio = GameObject.Find("HudCamera").GetComponent<AudioListenerScript>(), "bgMusicAudioSource").isPlaying);
+        Assert.True(Host.Source(audio, "bgMusicAudioSource").isPlaying);
         var loading = GameObject.Find("loading").GetComponent<SpriteRenderer>();
 
         Host.Press(GameObject.Find("2"));
