@@ -29,6 +29,7 @@ menu.moreapp = Button("moreapp", 0, -2);
 menu.fbLike = Button("fbLike", 5, 0);
 Step(Frame);
 Click(menu.play);
+Expect(Application.loadedLevelName == "TigerSelection", "Play to ask for TigerSelection");
 Say($"main menu: Play clicked, asks for {Application.loadedLevelName}");
 
 // The level picker (the scene that holds it is not named in src/; it is built next).
@@ -46,9 +47,11 @@ for (int i = 0; i < 9; i++)
     Obj("lock" + (i + 1), dark.transform).transform.localPosition = levelButton.transform.localPosition;
 }
 Step(Frame);
+Expect(PlayerPrefs.GetInt("UnlockedLevels") == 3, "the first run to unlock 3 levels");
 int hidden = Enumerable.Range(0, 9).Count(i => !dark.transform.GetChild(i).gameObject.activeSelf);
 Say($"level picker: first run saved UnlockedLevels {PlayerPrefs.GetInt("UnlockedLevels")}, {hidden} lock covers hidden");
 Click(bright.transform.GetChild(1).gameObject);
+Expect(Application.loadedLevelName == "Level2", "level 2 to ask for Level2");
 Say($"level picker: level 2 clicked, saved SelectedLevel {PlayerPrefs.GetInt("SelectedLevel")}, asks for {Application.loadedLevelName}");
 
 // Level2: the world lies far from the HUD camera's view, so its rays meet only the HUD buttons.
@@ -168,6 +171,7 @@ Step(Frame);
 Say($"Level2: objective shown; controls {(controls.activeSelf ? "shown" : "hidden")}, gameover panel {(gameover.activeSelf ? "shown" : "hidden")}");
 Click(ok);
 Step(Frame);
+Expect(!objective.activeSelf && controls.activeSelf, "OK to close the objective and bring the controls back");
 Say($"Level2: objective OK clicked; controls {(controls.activeSelf ? "shown" : "hidden")}, attack button {(attack.activeSelf ? "shown" : "hidden")}");
 
 // The joystick by touch: a finger on its GUITexture, pushed up, held until the tiger meets the wolf.
@@ -184,7 +188,7 @@ Say($"Level2: the tiger walked {walked:0.0} units to the wolf, which ran at it a
 Click(attack);
 Until(() => wolfBar.transform.localScale.x < 0.1f, 1, "the first attack to hit");
 Say($"Level2: attack 1 clicked, the tiger plays attackNail in the wolf's trigger: wolf's health bar 0.10 -> {wolfBar.transform.localScale.x:0.00}");
-Until(() => false, 5.5f, null); // the wolf's trigger re-arms a hit after 5 s of contact
+Until(() => false, 5.5f, null); // waits: the wolf's trigger re-arms a hit after 5 s of contact
 Click(attack);
 Until(() => StaticVariables.NoofAnimalsDied == 1, 1, "the second attack to kill the wolf");
 Step(Frame);
@@ -194,6 +198,11 @@ Say($"Level2: success screen shown; saved UnlockedLevels {PlayerPrefs.GetInt("Un
 if (Engine.errors.Count > 0) Stop($"{Engine.errors.Count} script errors (above)");
 
 void Say(string line) => Console.WriteLine(line);
+
+void Expect(bool done, string what)
+{
+    if (!done) Stop("expected " + what);
+}
 
 void Stop(string why)
 {
