@@ -33,6 +33,8 @@ public class AttackButtonScript : MonoBehaviour {
 
         if (AttackButton != null)
         {
+            AttackButton.GetComponent<DialogButton>().TouchDown_Click_Event += AttackButtonClickListener;
+            AttackButton.GetComponent<DialogButton>().TouchUp_Click_Event += AttackButtonUpClickListener;
         }
     }
 
