@@ -67,11 +67,12 @@ public class PlayerJoyStickMouse1 : MonoBehaviour
 		{
 			slider.value = slider.value -.005f;
 		}
-		// When energy runs out, the bar starts refilling and animIndex goes back to slot 1.
+		// When energy runs out, the bar starts refilling, running ends and animIndex goes back to slot 1.
 		if( slider.value <= 0 )
 		{
 			animIndex = 1;
 			reduce = false;
+			isrunning = false;
 		}
 		
 		if(Input.GetKeyDown(KeyCode.Z) )
@@ -183,6 +184,7 @@ public class PlayerJoyStickMouse1 : MonoBehaviour
 		else if( distanceSpeed >= .04 && distanceSpeed <= .07 && isrunning == false)
 		{
 			speed = 1.0f;
+			runWalkAnim(1);
 		}
 		else if( isrunning )
 		{
