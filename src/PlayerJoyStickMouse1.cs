@@ -184,7 +184,6 @@ public class PlayerJoyStickMouse1 : MonoBehaviour
 		else if( distanceSpeed >= .04 && distanceSpeed <= .07 && isrunning == false)
 		{
 			speed = 1.0f;
-			runWalkAnim(1);
 		}
 		else if( isrunning )
 		{

@@ -166,7 +166,6 @@ public class PlayerTests
         Mouse(0.04f, 0.03f);
         Input.mouseButton = true;
         Host.Frames(10);
-        Assert.True(anim.IsPlaying("walk"));
         Assert.InRange(player.transform.position.z, 0.09f, 0.11f);
         Input.keys.Add("z");
         Host.Frames(1);
@@ -176,8 +175,8 @@ public class PlayerTests
         Assert.True(energy.value < 0.16f);
         Assert.True(Host.Source(audio, "runningLion").isPlaying);
         Host.Frames(40);
-        Assert.True(anim.IsPlaying("walk"));
         Assert.False(stick.isrunning);
+        Assert.InRange(Step(), 0.17f, 0.19f);
         Input.mouseButton = false;
         Host.Frames(1);
         Assert.True(anim.IsPlaying("idle"));
