@@ -20,6 +20,7 @@ static class Host
         Engine.Reset();
         for (int i = 0; i < statics.Length; i++) statics[i].SetValue(null, initial[i]);
         horsebehaviorlion.ad = 0;
+        joystick.isJoyStickTouched = false;
     }
 
     public static GameObject Obj(string name, Transform parent = null, string tag = "Untagged")
