@@ -62,6 +62,11 @@ public class DeerBahaviour : MonoBehaviour
 	{
 		eatbtn.SetActive (false);
 		eatbar.SetActive (false);
+        if(Skip!=null)
+        {
+            Skip.GetComponent<DialogButton>().TouchDown_Click_Event += SkipClickListener;
+            Skip.GetComponent<DialogButton>().TouchUp_Click_Event += SkipUpClickListener;
+        }
         AttackButton = GameObject.Find ("attackbutton");
         AttackButton.SetActive (true);
         slidermain = GameObject.Find("Slider").GetComponent<Slider>();

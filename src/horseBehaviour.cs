@@ -85,6 +85,11 @@ public class horseBehaviour : MonoBehaviour {
 	void Start () {
 		eatbtn.SetActive (false);
 		eatbar.SetActive (false);
+		if(skip!=null)
+		{
+			skip.GetComponent<DialogButton>().TouchDown_Click_Event += SkipClickListener;
+			skip.GetComponent<DialogButton>().TouchUp_Click_Event += SkipUpClickListener;
+		}
 
 		AttackButton= GameObject.Find("attackbutton");
 		AttackButton.SetActive(true);
@@ -99,7 +104,7 @@ public class horseBehaviour : MonoBehaviour {
 
 		// gotoif is set once the attack clip starts on a caught prey, so the health bar shrinks
 		// and the device vibrates once per catch.
-		int temp = PlayerPrefs.GetInt("health_level");
+		int temp = PlayerPrefs.GetInt("health_level1");
 		
 		if (temp > StaticVariables.health_level_horse && gotoif == true)
 		{
@@ -108,7 +113,7 @@ public class horseBehaviour : MonoBehaviour {
 			gotoif=false;
 			GetComponent<Animation>().Play("death");
 			
-			PlayerPrefs.SetInt("health_level", temp);
+			PlayerPrefs.SetInt("health_level1", temp);
 			InitializeDeath();
 			
 			if (zebralifebar.activeSelf) 
