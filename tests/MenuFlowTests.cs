@@ -118,6 +118,32 @@ public class MenuFlowTests
     }
 
     [Fact]
+    public void SplashAsksForTheMainMenuAfterOneAndAHalfSeconds()
+    {
+        Host.Add<LoadingScript>("Loading");
+        Host.Frames(1, 0);
+        Host.Frames(5, 0.25f);
+        Assert.Equal("", Application.loadedLevelName);
+        Host.Frames(1, 0.25f);
+        Assert.Equal("MainMenuScene", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void MainMenuPlayClicksOnPressAndAsksForTigerSelectionOnRelease()
+    {
+        audio = Host.HudCamera();
+        var menu = Menu();
+        Host.Frames(1);
+
+        Host.Press(menu.play);
+        Assert.True(Host.Source(audio, "buttonClickSource").isPlaying);
+        Assert.Equal("", Application.loadedLevelName);
+        Host.Release();
+        Assert.Equal("TigerSelection", Application.loadedLevelName);
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
     public void MainMenuSoundButtonTogglesMusicAndSprite()
     {
         StaticVariables.soundsEnabled = false;
