@@ -204,6 +204,7 @@ public class AttackButtonScript : MonoBehaviour {
             StaticVariables.CrocodileHealth = false;
 			StaticVariables.TigerAttack = true;
 			Time.timeScale = 0.5f;
+			StartCoroutine(Normalizing());
         }
 
 

@@ -71,6 +71,11 @@ public class PlayerJoyStick : MonoBehaviour
 				controller = player.GetComponent<CharacterController> ();
 
 				mAudioScript.playMusic (-1);
+
+				if (runButton != null) {
+						runButton.GetComponent<DialogButton> ().TouchDown_Click_Event += runactive;
+						runButton.GetComponent<DialogButton> ().TouchUp_Click_Event += runUpactive;
+				}
 	
 		}
 		

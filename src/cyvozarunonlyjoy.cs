@@ -43,6 +43,11 @@ public class cyvozarunonlyjoy: MonoBehaviour {
         mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioListenerScript>();
         controller = player.GetComponent<CharacterController>();
         mAudioScript.playMusic(-1);
+        if (runButton != null)
+        {
+            runButton.GetComponent<DialogButton>().TouchDown_Click_Event += runactive;
+            runButton.GetComponent<DialogButton>().TouchUp_Click_Event += runUpactive;
+        }
     }
 
     // Update is called once per frame

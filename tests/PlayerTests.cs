@@ -48,8 +48,8 @@ public class PlayerTests
         return (GameObject.Find("Player").transform.position - before).magnitude;
     }
 
-    // Drag forward and right: walk and turn; run: energy drains; empty energy walks; lift: idle.
-    static void DragRunLift(MonoBehaviour stick, GameObject player, Slider energy, AudioListenerScript audio, Action run,
+    // Drag forward and right: walk and turn; hold run: energy drains; release or empty energy walks; lift: idle.
+    static void DragRunLift(MonoBehaviour stick, GameObject player, Slider energy, AudioListenerScript audio, GameObject runButton,
         string idle, string walk, string runClip)
     {
         var anim = player.GetComponent<Animation>();
@@ -61,15 +61,19 @@ public class PlayerTests
         Assert.InRange(player.transform.position.z, 0.09f, 0.11f);
         Assert.InRange(player.transform.eulerAngles.y, 3.5f, 4.5f);
         Assert.NotEqual(rest.x, stick.transform.position.x);
-        run();
+        Host.Press(runButton);
         float full = energy.value;
-        Host.Frames(1);
         Assert.InRange(Step(), 0.3f, 0.45f);
         Assert.True(anim.IsPlaying(runClip));
         Assert.True(energy.value < full);
         Assert.True(Host.Source(audio, "runningLion").isPlaying);
+        Host.Release();
+        Host.Frames(1);
+        Assert.True(anim.IsPlaying(walk));
+        Host.Press(runButton);
         Host.Frames(100);
         Assert.True(anim.IsPlaying(walk));
+        Host.Release();
         Touches();
         Host.Frames(1);
         Assert.True(anim.IsPlaying(idle));
@@ -86,7 +90,8 @@ public class PlayerTests
         var player = Player("idle!", "walk!", "run!");
         var stick = Stick<PlayerJoyStick>();
         stick.player = player.transform;
-        DragRunLift(stick, player, energy, audio, () => stick.runactive(null), "idle", "walk", "run");
+        stick.runButton = Host.Button("run", 3, -3);
+        DragRunLift(stick, player, energy, audio, stick.runButton, "idle", "walk", "run");
     }
 
     [Fact]
@@ -97,8 +102,8 @@ public class PlayerTests
         var player = Player("Lion_Idle!", "Lion_Walk!", "Lion_Run!");
         var stick = Stick<cyvozarunonlyjoy>();
         stick.player = player.transform;
-        stick.runButton = Host.Obj("run");
-        DragRunLift(stick, player, energy, audio, () => stick.runactive(stick.runButton), "Lion_Idle", "Lion_Walk", "Lion_Run");
+        stick.runButton = Host.Button("run", 3, -3);
+        DragRunLift(stick, player, energy, audio, stick.runButton, "Lion_Idle", "Lion_Walk", "Lion_Run");
     }
 
     [Fact]
@@ -353,6 +358,13 @@ public class PlayerTests
         Assert.True(hud.Player.GetComponent<Animation>().IsPlaying("Take 001"));
         Assert.True(StaticVariables.TigerAttack);
         Assert.Equal(0.5f, Time.timeScale);
+        Input.keys.Clear();
+        Host.Frames(90);
+        Assert.Equal(0.5f, Time.timeScale);
+        Host.Frames(20);
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(hud.Player.GetComponent<Animation>().IsPlaying("idle"));
+        Assert.Empty(Engine.errors);
     }
 
     // The lion's HUD in a level; its attack button is also the "attack" object it parks.
