@@ -49,9 +49,16 @@ public class PlayerTests
     }
 
     // Drag forward and right: walk and turn; hold run: energy drains; release or empty energy walks; lift: idle.
-    static void DragRunLift(MonoBehaviour stick, GameObject player, Slider energy, AudioListenerScript audio, GameObject runButton,
-        string idle, string walk, string runClip)
+    // wire hands the stick its player and run button.
+    static void DragRunLift<T>(Action<T, Transform, GameObject> wire, string idle, string walk, string runClip)
+        where T : MonoBehaviour, new()
     {
+        var audio = Host.HudCamera();
+        var energy = Energy(0.2f);
+        var player = Player(idle + "!", walk + "!", runClip + "!");
+        var stick = Stick<T>();
+        var runButton = Host.Button("run", 3, -3);
+        wire(stick, player.transform, runButton);
         var anim = player.GetComponent<Animation>();
         var rest = stick.transform.position;
         Host.Frames(1);
@@ -83,28 +90,12 @@ public class PlayerTests
     }
 
     [Fact]
-    public void PlayerJoyStickTouchDragWalksRunButtonRunsUntilEnergyEndsAndLiftIdles()
-    {
-        var audio = Host.HudCamera();
-        var energy = Energy(0.2f);
-        var player = Player("idle!", "walk!", "run!");
-        var stick = Stick<PlayerJoyStick>();
-        stick.player = player.transform;
-        stick.runButton = Host.Button("run", 3, -3);
-        DragRunLift(stick, player, energy, audio, stick.runButton, "idle", "walk", "run");
-    }
+    public void PlayerJoyStickTouchDragWalksRunButtonRunsUntilEnergyEndsAndLiftIdles() =>
+        DragRunLift<PlayerJoyStick>((stick, player, run) => (stick.player, stick.runButton) = (player, run), "idle", "walk", "run");
 
     [Fact]
-    public void CyvozaTouchDragWalksRunButtonRunsUntilEnergyEndsAndLiftIdles()
-    {
-        var audio = Host.HudCamera();
-        var energy = Energy(0.2f);
-        var player = Player("Lion_Idle!", "Lion_Walk!", "Lion_Run!");
-        var stick = Stick<cyvozarunonlyjoy>();
-        stick.player = player.transform;
-        stick.runButton = Host.Button("run", 3, -3);
-        DragRunLift(stick, player, energy, audio, stick.runButton, "Lion_Idle", "Lion_Walk", "Lion_Run");
-    }
+    public void CyvozaTouchDragWalksRunButtonRunsUntilEnergyEndsAndLiftIdles() =>
+        DragRunLift<cyvozarunonlyjoy>((stick, player, run) => (stick.player, stick.runButton) = (player, run), "Lion_Idle", "Lion_Walk", "Lion_Run");
 
     [Fact]
     public void PlayerJoyStickMouseDragWalksFarDragRunsAndReleaseIdles()
