@@ -177,12 +177,12 @@ public class AudioListenerScript : MonoBehaviour
 				if (!runSource.isPlaying) {
 					runSource.Play ();
 				}
-			} else if (animation == 8 && waterSplashSource.isPlaying) {
+			} else if (animation == 8 && !waterSplashSource.isPlaying) {
 				waterSplashSource.Play ();			
 			} else if (animation == 9 && !crashSource.isPlaying) {
 				crashSource.Play ();
 			} 
-else if (animation == 11 && HowlingSource.isPlaying)
+else if (animation == 11 && !HowlingSource.isPlaying)
 {
 	HowlingSource.Play();
 }

@@ -21,6 +21,7 @@ public class AudioScript : MonoBehaviour
 	public AudioClip smallAttackClip;
 	public AudioClip runClip;
 	public AudioClip waterSplashClip;
+	public AudioClip crashClip;
 	public AudioClip HorseDeathClip;
 	public AudioClip ZebraDeathClip;
     public AudioClip ElephantClip;
@@ -76,6 +77,7 @@ public class AudioScript : MonoBehaviour
 		tigerDeathSource = getAudioSource (tigerDeathClip, false, false, 1.0f);
 		smallAttackSource = getAudioSource (smallAttackClip, false, false, 1.0f);
 		runSource = getAudioSource (runClip, false, false, 0.1f);
+		crashSource = getAudioSource (crashClip, false, false, 1.0f);
 		waterSplashSource = getAudioSource (waterSplashClip, false, false, 1.0f);
 		HowlingSource = getAudioSource (HowlingClip, false, false, 1.0f);
         ElephantSource = getAudioSource(ElephantClip, false, false, 1.0f);
@@ -118,11 +120,11 @@ public class AudioScript : MonoBehaviour
 				if (!runSource.isPlaying) {
 					runSource.Play ();
 				}
-			} else if (animation == 8 && waterSplashSource.isPlaying) {
+			} else if (animation == 8 && !waterSplashSource.isPlaying) {
 				waterSplashSource.Play ();			
 			} else if (animation == 9 && !crashSource.isPlaying) {
 				crashSource.Play ();
-			} else if (animation == 11 && HowlingSource.isPlaying) {
+			} else if (animation == 11 && !HowlingSource.isPlaying) {
 				HowlingSource.Play ();			
 			} else if (animation == 12 && !DeerDeathSource.isPlaying) {
 				DeerDeathSource.Play ();

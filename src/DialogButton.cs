@@ -183,8 +183,6 @@ public class DialogButton : MonoBehaviour
                         }
                     }
                 } else if(Input.GetMouseButtonUp(0) && selected) {
-                    // Here the up event fires even when disabled, unlike the touch path, which
-                    // skips it.
                     if(isTouchDown) {
                         isTouchDown = false;
                         if(!disabled) {
@@ -192,9 +190,9 @@ public class DialogButton : MonoBehaviour
                             if(hasTexture) {
                                 render.sprite = texture1;
                             }
-                        }
-                        if(TouchUp_Click_Event != null) {
-                            TouchUp_Click_Event((transform).gameObject);
+                            if(TouchUp_Click_Event != null) {
+                                TouchUp_Click_Event((transform).gameObject);
+                            }
                         }
                     }
                     selected = null;

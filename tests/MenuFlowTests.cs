@@ -13,8 +13,8 @@ public class MenuFlowTests
     {
         (-1, "bgMusicAudioSource", false), (0, "tigerAttackSource", true), (1, "CrocodileAttackSource", true),
         (2, "eatingSource", false), (3, "LevelCompleteSource", true), (4, "LevelFailSource", true),
-        (5, "tigerDeathSource", true), (6, "smallAttackSource", true), (7, "runSource", true), (9, "crashSource", true),
-        (12, "DeathSource", true), (13, "ElephantSource", true), (100, "runningLion", true), (111, "tigerAttackSource", false),
+        (5, "tigerDeathSource", true), (6, "smallAttackSource", true), (7, "runSource", true), (8, "waterSplashSource", true), (9, "crashSource", true),
+        (11, "HowlingSource", true), (12, "DeathSource", true), (13, "ElephantSource", true), (100, "runningLion", true), (111, "tigerAttackSource", false),
         (121, "elephentroarSource", false), (131, "wolfSource", false), (141, "horseSource", false),
         (500, "zebraSource", false), (501, "wolfSource", false), (502, "horseSource", false), (507, "dinosoundSource", false),
     };
@@ -23,8 +23,8 @@ public class MenuFlowTests
     {
         (-1, "bgMusicAudioSource", false), (0, "tigerAttackSource", true), (1, "CrocodileAttackSource", true),
         (2, "eatingSource", false), (3, "LevelCompleteSource", true), (4, "LevelFailSource", true),
-        (5, "tigerDeathSource", true), (6, "smallAttackSource", true), (7, "runSource", true),
-        (12, "DeerDeathSource", true), (13, "ElephantSource", true), (14, "HorseDeathSource", true), (15, "ZebraDeathSource", true),
+        (5, "tigerDeathSource", true), (6, "smallAttackSource", true), (7, "runSource", true), (8, "waterSplashSource", true),
+        (9, "crashSource", true), (11, "HowlingSource", true), (12, "DeerDeathSource", true), (13, "ElephantSource", true), (14, "HorseDeathSource", true), (15, "ZebraDeathSource", true),
     };
 
     AudioListenerScript audio;
@@ -274,6 +274,11 @@ public class MenuFlowTests
         l.back = Host.Button("back", -6, -4);
         Host.Frames(1);
         Assert.True(Host.Source(sounds, "bgMusicAudioSource").isPlaying);
+        var ok = l.OK.GetComponent<DialogButton>();
+        ok.SetDisable(true);
+        Host.Click(l.OK);
+        Assert.True(dialog.activeSelf);
+        ok.SetDisable(false);
 
         Host.Press(l.OK);
         Assert.True(Host.Source(sounds, "buttonClickSource").isPlaying);
