@@ -21,6 +21,8 @@ public class PlayerJoyStick : MonoBehaviour
 		public Slider slider;
 
 		private int touchToWatch = -1;
+
+		private int fingerId = -1;
 	
 		private CharacterController controller;
 	
@@ -103,13 +105,14 @@ public class PlayerJoyStick : MonoBehaviour
 
 				if (!StaticVariables.game_Pause) {
 
-						// touchToWatch stores the index of the touch, not its fingerId, so it can
-						// point to another finger once touches come or go.
+						// touchToWatch is the index of the stick's touch; it is found again each
+						// frame by the fingerId, as indices shift when other touches come or go.
 						if (Input.touchCount > 0 && !isJoyStickTouched) {
 								for (int i=0; i<Input.touchCount; i++) {
 										if (!(GetComponent<GUITexture>() == null) && GetComponent<GUITexture>().HitTest(Input.GetTouch(i).position)) {
 												isJoyStickTouched = true;
 												touchToWatch = i;
+												fingerId = Input.GetTouch (i).fingerId;
 												break;
 										}
 								}
@@ -128,10 +131,15 @@ public class PlayerJoyStick : MonoBehaviour
 						}
 			
 						if (isJoyStickTouched) {
+								touchToWatch = -1;
+								for (int i=0; i<Input.touchCount; i++) {
+										if (Input.GetTouch (i).fingerId == fingerId)
+												touchToWatch = i;
+								}
 								if (Input.touchCount > 0) {
 										// Touch 0 is tested here while touchToWatch is used to
-										// move.
-										if ((Input.GetTouch (0).position.x) < Screen.width ) {
+										// move; once the stick's finger has lifted the stick lets go.
+										if (touchToWatch >= 0 && (Input.GetTouch (0).position.x) < Screen.width ) {
 												joyTrans.position = moveJoyStick ();
 												moveHorseWithRotation ();
 										} else {

@@ -15,6 +15,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
     public float playerSpeed = 0.5f;
     public float maxJoyDelta = 0.05f;
     private int touchToWatch = -1;
+    private int fingerId = -1;
     private bool isMovingBackWard;
     private Vector3 joystickOrigionalpos;
     private Vector3 joyDelta;
@@ -84,7 +85,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
 
 
             // The knob is claimed by the first touch whose position falls inside the GUITexture;
-            // touchToWatch keeps that touch index.
+            // fingerId keeps that finger, and touchToWatch its touch index, found again each frame.
             if (Input.touchCount > 0 && !isJoyStickTouched)
             {
                 //get joystick knob
@@ -96,6 +97,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
                         {
                             isJoyStickTouched = true;
                             touchToWatch = i;
+                            fingerId = Input.GetTouch(i).fingerId;
                             break;
                         }
                     }
@@ -115,11 +117,16 @@ public class cyvozarunonlyjoy: MonoBehaviour {
 
             if (isJoyStickTouched && Input.touchCount > 0)
             {
+                touchToWatch = -1;
+                for (int i = 0; i < Input.touchCount; i++)
+                {
+                    if (Input.GetTouch(i).fingerId == fingerId)
+                        touchToWatch = i;
+                }
 
+                //track touch position with joystick; it lets go once its finger has lifted
 
-                //track touch position with joystick
-
-                if(Input.GetTouch(0).position.x<Screen.width)
+                if(touchToWatch >= 0 && Input.GetTouch(0).position.x<Screen.width)
                 {
                 joyTrans.position = moveJoyStick();
                 moveHorseWithRotation();

@@ -156,7 +156,8 @@ public class joystick : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		// Takes the first touch over the joystick texture; touchToWatch keeps its index.
+		// Takes the first touch over the joystick texture; fingerId keeps its finger and
+		// touchToWatch its index, found again each step.
 		if(Input.touchCount > 0 && !isJoyStickTouched)
 		{
 			for(int i = 0; i < Input.touchCount; i++)
@@ -167,6 +168,7 @@ public class joystick : MonoBehaviour
 					{
 						isJoyStickTouched = true;
 						touchToWatch = i;
+						fingerId = Input.GetTouch(i).fingerId;
 						break;
 					}
 				}
@@ -184,8 +186,15 @@ public class joystick : MonoBehaviour
 
 		if(isJoyStickTouched && Input.touchCount > 0)
 		{
-			// Only the first touch is checked against the screen width.
-			if (Input.GetTouch(0).position.x < Screen.width)
+			touchToWatch = -1;
+			for(int i = 0; i < Input.touchCount; i++)
+			{
+				if(Input.GetTouch(i).fingerId == fingerId)
+					touchToWatch = i;
+			}
+			// Only the first touch is checked against the screen width; the stick lets go once
+			// its finger has lifted.
+			if (touchToWatch >= 0 && Input.GetTouch(0).position.x < Screen.width)
 			{
 
 

@@ -48,7 +48,8 @@ public class PlayerTests
         return (GameObject.Find("Player").transform.position - before).magnitude;
     }
 
-    // Drag forward and right: walk and turn; hold run: energy drains; release or empty energy walks; lift: idle.
+    // A second finger drags forward and right, the first lifts: walk and turn; hold run: energy drains;
+    // release or empty energy walks; the stick's finger lifts while another stays: idle.
     // wire hands the stick its player and run button.
     static void DragRunLift<T>(Action<T, Transform, GameObject> wire, string idle, string walk, string runClip)
         where T : MonoBehaviour, new()
@@ -62,8 +63,10 @@ public class PlayerTests
         var anim = player.GetComponent<Animation>();
         var rest = stick.transform.position;
         Host.Frames(1);
-        Touches(At(0.04f, 0.03f));
-        Host.Frames(10);
+        Touches(At(0.6f, 0.4f), At(0.04f, 0.03f, 1));
+        Host.Frames(1);
+        Touches(At(0.04f, 0.03f, 1));
+        Host.Frames(9);
         Assert.True(anim.IsPlaying(walk));
         Assert.InRange(player.transform.position.z, 0.09f, 0.11f);
         Assert.InRange(player.transform.eulerAngles.y, 3.5f, 4.5f);
@@ -81,7 +84,7 @@ public class PlayerTests
         Host.Frames(100);
         Assert.True(anim.IsPlaying(walk));
         Host.Release();
-        Touches();
+        Touches(At(0.6f, 0.4f, 2));
         Host.Frames(1);
         Assert.True(anim.IsPlaying(idle));
         Assert.Equal(rest.x, stick.transform.position.x);
@@ -192,8 +195,10 @@ public class PlayerTests
         var model = models[joystick.a];
         Assert.Equal(new[] { model }, models.Where(m => m.activeSelf));
         var anim = model.GetComponent<Animation>();
-        Touches(At(0.04f, 0.03f));
-        Host.Frames(5);
+        Touches(At(0.6f, 0.4f), At(0.04f, 0.03f, 1));
+        Host.Frames(1);
+        Touches(At(0.04f, 0.03f, 1));
+        Host.Frames(4);
         Assert.True(anim.IsPlaying("walk"));
         Assert.InRange(Step(), 0.025f, 0.035f);
         Input.keys.Add("z");
@@ -202,7 +207,7 @@ public class PlayerTests
         Assert.True(stick.slider.value < 0.12f);
         Host.Frames(60);
         Assert.InRange(Step(), 0.025f, 0.035f);
-        Touches();
+        Touches(At(0.6f, 0.4f, 2));
         Host.Frames(1);
         Assert.True(anim.IsPlaying("idle"));
         Assert.False(joystick.isJoyStickTouched);
