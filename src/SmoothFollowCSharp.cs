@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[AddComponentMenu("Camera-Control/Smooth Follow")]
 public class SmoothFollowCSharp : MonoBehaviour
 {
 	// camera Follow 
@@ -9,7 +10,6 @@ public class SmoothFollowCSharp : MonoBehaviour
 	public float heightDamping = 2.0f;
 	public float rotationDamping = 3.0f;
 	
-	[AddComponentMenu("Camera-Control/Smooth Follow")]
 	void Start() {
 		
 	}
