@@ -109,9 +109,9 @@ public class PlayerJoyStickMouse : MonoBehaviour
 
         if (isJoyStickTouched)
         {
-            // The mouse position is tested on touch devices as well; past a quarter of the screen
-            // width the stick is released.
-            if (Input.mousePosition.x < Screen.width / 4)
+            // Past a quarter of the screen width the stick is released; on touch devices the
+            // stick's own touch is tested, as the mouse position may follow another finger.
+            if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer ? TouchPosition.x : Input.mousePosition.x) < Screen.width / 4)
             {
                 joyTrans.position = moveJoyStick();
                 moveHorseWithRotation();

@@ -143,6 +143,7 @@ public class PlayerTests
         Assert.True(stick.isJoyStickTouched);
         Assert.True(player.transform.position.z > 0.04f);
         Touches(At(0.05f, 0, 3), At(0.6f, 0.4f, 4, TouchPhase.Ended));
+        Mouse(0.6f, 0.4f); // the engine's mouse position follows the other finger
         Host.Frames(1);
         Assert.True(stick.isJoyStickTouched);
         Touches(At(0.05f, 0, 3, TouchPhase.Ended));
