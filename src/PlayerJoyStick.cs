@@ -45,6 +45,8 @@ public class PlayerJoyStick : MonoBehaviour
 
 		float distanceSpeed;
 
+		float walkSpeed;
+
 		public GameObject AttackButton;
 
 		string[] AnimationClipsIdle = new string[] { "idle", "idle", "idle" };
@@ -65,6 +67,8 @@ public class PlayerJoyStick : MonoBehaviour
 				joyTrans = transform;
 	
 				joystickOrigionalpos = transform.position;
+
+				walkSpeed = playerSpeed;
 
 				controller = player.gameObject.GetComponent<CharacterController> ();
 
@@ -181,6 +185,9 @@ public class PlayerJoyStick : MonoBehaviour
 						reduce = false;
 				}
 
+				// Each step starts at the scene's walking speed; sprinting raises it to 7 below.
+				playerSpeed = walkSpeed;
+
 				// A small push on the lower part of the stick while not sprinting walks backwards
 				// at half speed.
 				if (distanceSpeed < 0.04 && isMovingBackWard && !isrunning) {
@@ -250,8 +257,7 @@ public class PlayerJoyStick : MonoBehaviour
 
 				} else if (animIndexX == 2 && isrunning) {
 
-						// Sprinting sets playerSpeed to 7 for good; later walking keeps that
-						// value.
+						// Sprinting sets playerSpeed to 7 for this step.
 						playerSpeed = 7;
 
 						player.GetComponent<Animation> () ["run"].speed = 1f;

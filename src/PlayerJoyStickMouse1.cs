@@ -19,6 +19,7 @@ public class PlayerJoyStickMouse1 : MonoBehaviour
 	public bool isJoyStickTouched;
 	public bool isrunning;
 	float distanceSpeed;
+	float walkSpeed;
 	public string[] AnimationClipsIdle;
 	public string[] AnimationClipsWalk;
 	Vector3 TouchPosition; //touch Position taking
@@ -40,6 +41,7 @@ public class PlayerJoyStickMouse1 : MonoBehaviour
 		isrunning = false;
 		joyTrans = transform;
 		joystickOrigionalpos = transform.position;
+		walkSpeed = playerSpeed;
 		controller = player.gameObject.GetComponent<CharacterController>() as CharacterController;
 		
 		// Character Animation
@@ -173,7 +175,8 @@ public class PlayerJoyStickMouse1 : MonoBehaviour
 		else{
 			isMovingBackWard = false;
 		}
-		// Horse Speed
+		// Horse Speed: each step starts at the scene's walking speed; running raises it to 9.
+		playerSpeed = walkSpeed;
 		if( distanceSpeed < .04 || isMovingBackWard)
 		{
 			isrunning = false;
@@ -218,7 +221,7 @@ public class PlayerJoyStickMouse1 : MonoBehaviour
 		{
 			if( isrunning )
 			{
-				// This sets the base speed to 9 for every later move, walking included.
+				// This sets the base speed to 9 for this step.
 				playerSpeed = 9.0f;
 				player.GetComponent<Animation>()["run"].speed = 2.0f;
 				player.GetComponent<Animation>().Play( AnimationClipsWalk[animIndexX]);

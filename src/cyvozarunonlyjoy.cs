@@ -25,6 +25,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
     public bool isJoyStickTouched;
     public bool isrunning;
     private float distanceSpeed;
+    private float walkSpeed;
     public GameObject AttackButton;
     private int animIndex = 1;
     private string[] AnimationClipsIdle;
@@ -38,6 +39,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
         slider.interactable = false;
         joyTrans = transform;
         joystickOrigionalpos = transform.position;
+        walkSpeed = playerSpeed;
         controller = player.gameObject.GetComponent<CharacterController>();
         AnimationClipsIdle = new string[] { "Lion_Idle", "Lion_Idle", "Lion_Idle" };
         AnimationClipsWalk = new string[] { "Lion_Walk", "Lion_Walk", "Lion_Run" };
@@ -176,6 +178,8 @@ public class cyvozarunonlyjoy: MonoBehaviour {
 
         // A small pull back walks backward at half speed; low energy (0.05 or less) forces
         // walking; running at speed 3 needs the run flag, forward stick and runvoice at 0.
+        // Each step starts at the scene's walking speed; running raises it to 7.
+        playerSpeed = walkSpeed;
         if (distanceSpeed < 0.04 && isMovingBackWard && !isrunning)
         {
 

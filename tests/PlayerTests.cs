@@ -78,7 +78,7 @@ public class PlayerTests
         Assert.True(energy.value < full);
         Assert.True(Host.Source(audio, "runningLion").isPlaying);
         Host.Release();
-        Host.Frames(1);
+        Assert.InRange(Step(), 0.009f, 0.011f);
         Assert.True(anim.IsPlaying(walk));
         Host.Press(runButton);
         Host.Frames(100);
@@ -176,7 +176,7 @@ public class PlayerTests
         Assert.True(Host.Source(audio, "runningLion").isPlaying);
         Host.Frames(40);
         Assert.False(stick.isrunning);
-        Assert.InRange(Step(), 0.17f, 0.19f);
+        Assert.InRange(Step(), 0.009f, 0.011f);
         Input.mouseButton = false;
         Host.Frames(1);
         Assert.True(anim.IsPlaying("idle"));
