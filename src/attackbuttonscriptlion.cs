@@ -123,7 +123,7 @@ public class attackbuttonscriptlion : MonoBehaviour {
 		
 		
 		
-		if (Application.loadedLevelName == "Lion" || Application.loadedLevelName == "Level3" || Application.loadedLevelName == "Level5" || Application.loadedLevelName == "Level8") {
+		if (Application.loadedLevelName == "Level1" || Application.loadedLevelName == "Level3" || Application.loadedLevelName == "Level5" || Application.loadedLevelName == "Level8") {
 			StaticVariables.CrocodileHealth=false;
 			StaticVariables.TigerAttack=true;
 			

@@ -402,7 +402,7 @@ public class PlayerTests
 
     [Theory]
     [InlineData("Level4", "attackNail", "attackNail")]
-    [InlineData("Level5", "Lion_Attack_Start", "attack")]
+    [InlineData("Level1", "Lion_Attack_Start", "attack")]
     public void LionAttackDependsOnTheLevelScene(string level, string buttonClip, string spaceClip)
     {
         var hud = LionHud(level, out _);
