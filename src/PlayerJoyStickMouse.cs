@@ -209,6 +209,10 @@ public class PlayerJoyStickMouse : MonoBehaviour
 
 
         }
+        else
+        {
+            player.GetComponent<Animation>()["Lion_Run"].speed = 1f;
+        }
         
 
 

@@ -121,6 +121,9 @@ public class PlayerTests
         Assert.InRange(Step(), 0.025f, 0.035f);
         Assert.Equal(5, anim["Lion_Run"].speed);
         Assert.True(Host.Source(audio, "runningLion").isPlaying);
+        Mouse(0.05f, 0);
+        Host.Frames(1);
+        Assert.Equal(1, anim["Lion_Run"].speed);
         Input.mouseButton = false;
         Host.Frames(1);
         Assert.True(anim.IsPlaying("Lion_Idle"));
