@@ -21,6 +21,8 @@ public class PlayerJoyStick : MonoBehaviour
 		public Slider slider;
 
 		private int touchToWatch = -1;
+
+		private int fingerId = -1;
 	
 		private CharacterController controller;
 	
@@ -43,6 +45,8 @@ public class PlayerJoyStick : MonoBehaviour
 
 		float distanceSpeed;
 
+		float walkSpeed;
+
 		public GameObject AttackButton;
 
 		string[] AnimationClipsIdle = new string[] { "idle", "idle", "idle" };
@@ -63,6 +67,8 @@ public class PlayerJoyStick : MonoBehaviour
 				joyTrans = transform;
 	
 				joystickOrigionalpos = transform.position;
+
+				walkSpeed = playerSpeed;
 
 				controller = player.gameObject.GetComponent<CharacterController> ();
 
@@ -103,13 +109,14 @@ public class PlayerJoyStick : MonoBehaviour
 
 				if (!StaticVariables.game_Pause) {
 
-						// touchToWatch stores the index of the touch, not its fingerId, so it can
-						// point to another finger once touches come or go.
+						// touchToWatch is the index of the stick's touch; it is found again each
+						// frame by the fingerId, as indices shift when other touches come or go.
 						if (Input.touchCount > 0 && !isJoyStickTouched) {
 								for (int i=0; i<Input.touchCount; i++) {
 										if (!(GetComponent<GUITexture>() == null) && GetComponent<GUITexture>().HitTest(Input.GetTouch(i).position)) {
 												isJoyStickTouched = true;
 												touchToWatch = i;
+												fingerId = Input.GetTouch (i).fingerId;
 												break;
 										}
 								}
@@ -128,10 +135,15 @@ public class PlayerJoyStick : MonoBehaviour
 						}
 			
 						if (isJoyStickTouched) {
+								touchToWatch = -1;
+								for (int i=0; i<Input.touchCount; i++) {
+										if (Input.GetTouch (i).fingerId == fingerId)
+												touchToWatch = i;
+								}
 								if (Input.touchCount > 0) {
 										// Touch 0 is tested here while touchToWatch is used to
-										// move.
-										if ((Input.GetTouch (0).position.x) < Screen.width ) {
+										// move; once the stick's finger has lifted the stick lets go.
+										if (touchToWatch >= 0 && (Input.GetTouch (0).position.x) < Screen.width ) {
 												joyTrans.position = moveJoyStick ();
 												moveHorseWithRotation ();
 										} else {
@@ -172,6 +184,9 @@ public class PlayerJoyStick : MonoBehaviour
 				if (!isJoyStickTouched) {
 						reduce = false;
 				}
+
+				// Each step starts at the scene's walking speed; sprinting raises it to 7 below.
+				playerSpeed = walkSpeed;
 
 				// A small push on the lower part of the stick while not sprinting walks backwards
 				// at half speed.
@@ -242,8 +257,7 @@ public class PlayerJoyStick : MonoBehaviour
 
 				} else if (animIndexX == 2 && isrunning) {
 
-						// Sprinting sets playerSpeed to 7 for good; later walking keeps that
-						// value.
+						// Sprinting sets playerSpeed to 7 for this step.
 						playerSpeed = 7;
 
 						player.GetComponent<Animation> () ["run"].speed = 1f;

@@ -15,6 +15,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
     public float playerSpeed = 0.5f;
     public float maxJoyDelta = 0.05f;
     private int touchToWatch = -1;
+    private int fingerId = -1;
     private bool isMovingBackWard;
     private Vector3 joystickOrigionalpos;
     private Vector3 joyDelta;
@@ -24,6 +25,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
     public bool isJoyStickTouched;
     public bool isrunning;
     private float distanceSpeed;
+    private float walkSpeed;
     public GameObject AttackButton;
     private int animIndex = 1;
     private string[] AnimationClipsIdle;
@@ -37,6 +39,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
         slider.interactable = false;
         joyTrans = transform;
         joystickOrigionalpos = transform.position;
+        walkSpeed = playerSpeed;
         controller = player.gameObject.GetComponent<CharacterController>();
         AnimationClipsIdle = new string[] { "Lion_Idle", "Lion_Idle", "Lion_Idle" };
         AnimationClipsWalk = new string[] { "Lion_Walk", "Lion_Walk", "Lion_Run" };
@@ -84,7 +87,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
 
 
             // The knob is claimed by the first touch whose position falls inside the GUITexture;
-            // touchToWatch keeps that touch index.
+            // fingerId keeps that finger, and touchToWatch its touch index, found again each frame.
             if (Input.touchCount > 0 && !isJoyStickTouched)
             {
                 //get joystick knob
@@ -96,6 +99,7 @@ public class cyvozarunonlyjoy: MonoBehaviour {
                         {
                             isJoyStickTouched = true;
                             touchToWatch = i;
+                            fingerId = Input.GetTouch(i).fingerId;
                             break;
                         }
                     }
@@ -115,11 +119,16 @@ public class cyvozarunonlyjoy: MonoBehaviour {
 
             if (isJoyStickTouched && Input.touchCount > 0)
             {
+                touchToWatch = -1;
+                for (int i = 0; i < Input.touchCount; i++)
+                {
+                    if (Input.GetTouch(i).fingerId == fingerId)
+                        touchToWatch = i;
+                }
 
+                //track touch position with joystick; it lets go once its finger has lifted
 
-                //track touch position with joystick
-
-                if(Input.GetTouch(0).position.x<Screen.width)
+                if(touchToWatch >= 0 && Input.GetTouch(0).position.x<Screen.width)
                 {
                 joyTrans.position = moveJoyStick();
                 moveHorseWithRotation();
@@ -169,6 +178,8 @@ public class cyvozarunonlyjoy: MonoBehaviour {
 
         // A small pull back walks backward at half speed; low energy (0.05 or less) forces
         // walking; running at speed 3 needs the run flag, forward stick and runvoice at 0.
+        // Each step starts at the scene's walking speed; running raises it to 7.
+        playerSpeed = walkSpeed;
         if (distanceSpeed < 0.04 && isMovingBackWard && !isrunning)
         {
 

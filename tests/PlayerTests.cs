@@ -48,7 +48,8 @@ public class PlayerTests
         return (GameObject.Find("Player").transform.position - before).magnitude;
     }
 
-    // Drag forward and right: walk and turn; hold run: energy drains; release or empty energy walks; lift: idle.
+    // A second finger drags forward and right, the first lifts: walk and turn; hold run: energy drains;
+    // release or empty energy walks; the stick's finger lifts while another stays: idle.
     // wire hands the stick its player and run button.
     static void DragRunLift<T>(Action<T, Transform, GameObject> wire, string idle, string walk, string runClip)
         where T : MonoBehaviour, new()
@@ -62,8 +63,10 @@ public class PlayerTests
         var anim = player.GetComponent<Animation>();
         var rest = stick.transform.position;
         Host.Frames(1);
-        Touches(At(0.04f, 0.03f));
-        Host.Frames(10);
+        Touches(At(0.6f, 0.4f), At(0.04f, 0.03f, 1));
+        Host.Frames(1);
+        Touches(At(0.04f, 0.03f, 1));
+        Host.Frames(9);
         Assert.True(anim.IsPlaying(walk));
         Assert.InRange(player.transform.position.z, 0.09f, 0.11f);
         Assert.InRange(player.transform.eulerAngles.y, 3.5f, 4.5f);
@@ -75,13 +78,13 @@ public class PlayerTests
         Assert.True(energy.value < full);
         Assert.True(Host.Source(audio, "runningLion").isPlaying);
         Host.Release();
-        Host.Frames(1);
+        Assert.InRange(Step(), 0.009f, 0.011f);
         Assert.True(anim.IsPlaying(walk));
         Host.Press(runButton);
         Host.Frames(100);
         Assert.True(anim.IsPlaying(walk));
         Host.Release();
-        Touches();
+        Touches(At(0.6f, 0.4f, 2));
         Host.Frames(1);
         Assert.True(anim.IsPlaying(idle));
         Assert.Equal(rest.x, stick.transform.position.x);
@@ -118,6 +121,9 @@ public class PlayerTests
         Assert.InRange(Step(), 0.025f, 0.035f);
         Assert.Equal(5, anim["Lion_Run"].speed);
         Assert.True(Host.Source(audio, "runningLion").isPlaying);
+        Mouse(0.05f, 0);
+        Host.Frames(1);
+        Assert.Equal(1, anim["Lion_Run"].speed);
         Input.mouseButton = false;
         Host.Frames(1);
         Assert.True(anim.IsPlaying("Lion_Idle"));
@@ -140,6 +146,7 @@ public class PlayerTests
         Assert.True(stick.isJoyStickTouched);
         Assert.True(player.transform.position.z > 0.04f);
         Touches(At(0.05f, 0, 3), At(0.6f, 0.4f, 4, TouchPhase.Ended));
+        Mouse(0.6f, 0.4f); // the engine's mouse position follows the other finger
         Host.Frames(1);
         Assert.True(stick.isJoyStickTouched);
         Touches(At(0.05f, 0, 3, TouchPhase.Ended));
@@ -172,7 +179,7 @@ public class PlayerTests
         Assert.True(Host.Source(audio, "runningLion").isPlaying);
         Host.Frames(40);
         Assert.False(stick.isrunning);
-        Assert.InRange(Step(), 0.17f, 0.19f);
+        Assert.InRange(Step(), 0.009f, 0.011f);
         Input.mouseButton = false;
         Host.Frames(1);
         Assert.True(anim.IsPlaying("idle"));
@@ -192,8 +199,10 @@ public class PlayerTests
         var model = models[joystick.a];
         Assert.Equal(new[] { model }, models.Where(m => m.activeSelf));
         var anim = model.GetComponent<Animation>();
-        Touches(At(0.04f, 0.03f));
-        Host.Frames(5);
+        Touches(At(0.6f, 0.4f), At(0.04f, 0.03f, 1));
+        Host.Frames(1);
+        Touches(At(0.04f, 0.03f, 1));
+        Host.Frames(4);
         Assert.True(anim.IsPlaying("walk"));
         Assert.InRange(Step(), 0.025f, 0.035f);
         Input.keys.Add("z");
@@ -202,7 +211,7 @@ public class PlayerTests
         Assert.True(stick.slider.value < 0.12f);
         Host.Frames(60);
         Assert.InRange(Step(), 0.025f, 0.035f);
-        Touches();
+        Touches(At(0.6f, 0.4f, 2));
         Host.Frames(1);
         Assert.True(anim.IsPlaying("idle"));
         Assert.False(joystick.isJoyStickTouched);
@@ -396,7 +405,7 @@ public class PlayerTests
 
     [Theory]
     [InlineData("Level4", "attackNail", "attackNail")]
-    [InlineData("Level5", "Lion_Attack_Start", "attack")]
+    [InlineData("Level1", "Lion_Attack_Start", "attack")]
     public void LionAttackDependsOnTheLevelScene(string level, string buttonClip, string spaceClip)
     {
         var hud = LionHud(level, out _);
