@@ -243,9 +243,9 @@ public class enemybehaviour1 : MonoBehaviour {
     IEnumerator fight() {
         walkbtn.SetActive(false);
         attackbtn.SetActive(false);
-        controls.SetActive(false);
         controls.GetComponentInChildren<PlayerJoyStick>().isJoyStickTouched = false;
         controls.GetComponentInChildren<PlayerJoyStick>().speed = 0;
+        controls.SetActive(false);
         lioncamera.SetActive(true);
         Source.GetComponent<Animation>().Play("Take 001");
         mAudioScript.playMusic(111);

@@ -60,9 +60,10 @@ namespace UnityEngine
 
         public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
 
+        /// <summary>Like the engine, searches active objects only: an inactive one gives null.</summary>
         public T GetComponentInChildren<T>() where T : Component
         {
-            var found = GetComponent<T>();
+            var found = activeInHierarchy ? GetComponent<T>() : null;
             for (int i = 0; found == null && i < transform.childCount; i++)
                 found = transform.GetChild(i).gameObject.GetComponentInChildren<T>();
             return found;
