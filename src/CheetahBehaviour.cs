@@ -94,6 +94,7 @@ public class CheetahBehaviour : MonoBehaviour {
                 Red.SetActive(false);
             }
             Red.transform.localScale = new Vector3(size, 0.1f, 0.1f);
+            if (isBite) Invoke("BiteAgain", 4);
             isBite = false;
 
             if (Health <= 0)

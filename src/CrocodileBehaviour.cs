@@ -88,6 +88,7 @@ public class CrocodileBehaviour : MonoBehaviour
                 Red.SetActive(false);
             }
             Red.transform.localScale = new Vector3(content, 1f, 1f);
+            if (isBite) Invoke("BiteAgain", 4);
             isBite = false;
             if (Health <= 0)
             {

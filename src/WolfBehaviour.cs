@@ -103,6 +103,7 @@ public class WolfBehaviour : MonoBehaviour {
 				Red.SetActive(false);
 			}
 			Red.transform.localScale = new Vector3( newX ,0.1f,0.1f);
+			if( isBite ) Invoke("BiteAgain",4.0f);
 			isBite = false;
 			if( Health <=0)
 			{

@@ -160,6 +160,7 @@ public class enemybehaviour : MonoBehaviour {
 		if (Source.GetComponent<Animation> ().IsPlaying ("Lion_Attack_Start") && isDeerDeath) {
 			isDeerDeath = false;
 			gotoif = true;
+			if (isBite) Invoke ("BiteAgain", 4.0f);
 			isBite = false;
 			
 		}

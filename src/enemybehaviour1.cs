@@ -217,6 +217,7 @@ public class enemybehaviour1 : MonoBehaviour {
 		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isDeerDeath) {
              isDeerDeath = false;
 			gotoif = true;
+			if (isBite) Invoke ("BiteAgain", 4.0f);
 			isBite = false;
 
         }

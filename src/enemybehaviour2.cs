@@ -214,6 +214,7 @@ public class enemybehaviour2 : MonoBehaviour {
 		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isDeerDeath) {
              isDeerDeath = false;
 			gotoif = true;
+			if (isBite) Invoke ("BiteAgain", 4.0f);
 			isBite = false;
 
         }

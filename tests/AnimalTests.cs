@@ -234,6 +234,27 @@ public class AnimalTests
         Assert.Empty(Engine.errors);
     }
 
+    // A blow landed from beyond the bite's reach, with the bite ready, still leaves the animal biting.
+    [Theory]
+    [InlineData(typeof(CheetahBehaviour), 6, "attackNail")]
+    [InlineData(typeof(CrocodileBehaviour), 11, "attackNail")]
+    [InlineData(typeof(WolfBehaviour), 6, "attackNail")]
+    [InlineData(typeof(enemybehaviour), 11, "Lion_Attack_Start")]
+    [InlineData(typeof(enemybehaviour1), 11, "Take 001")]
+    [InlineData(typeof(enemybehaviour2), 11, "Take 001")]
+    public void AnimalHitFromBeyondItsBiteBitesAgain(Type type, float reach, string clip)
+    {
+        var player = World();
+        Animal(type, player, 0, 2 * reach);
+        At(player, reach);
+        player.GetComponent<Animation>().Play(clip);
+        Engine.Step(0.02f);
+        player.GetComponent<Animation>().Stop();
+        At(player, 2);
+        Host.Frames(25, 0.2f);
+        Assert.True(PlayerHealth.value < 1);
+    }
+
     [Theory]
     [InlineData(typeof(enemybehaviour), "health_level", "Lion_Howl", "Lion_Attack_Start")]
     [InlineData(typeof(enemybehaviour1), "health_level1", "Take 001", "Take 001")]
