@@ -114,11 +114,9 @@ public class enemybehaviour1 : MonoBehaviour {
 		}
 		else if ((PlayerPrefs.GetInt ("health_level1") < StaticVariables.health_level_tiger) && gotoif == true) {
 
-
+			slider.value = slider.value - 0.04f;
 			gotoif = false;
 
-			// This branch takes no health, so the slider reaches zero here only if it was already
-			// there.
 			if (slider.value <= 0) {
 				zebraslider.SetActive(false);
 				Red.SetActive(false);

@@ -288,7 +288,7 @@ public class AnimalTests
     [InlineData(typeof(enemybehaviour), "health_level", 999, 0.04f)]
     [InlineData(typeof(enemybehaviour), "health_level", 1000, 0.1f)]
     [InlineData(typeof(enemybehaviour), "health_level", 1001, 0.2f)]
-    [InlineData(typeof(enemybehaviour1), "health_level1", 999, 0f)]
+    [InlineData(typeof(enemybehaviour1), "health_level1", 999, 0.04f)]
     [InlineData(typeof(enemybehaviour2), "health_level1", 999, 0.04f)]
     public void RivalHitsAreSizedByTheSavedLevel(Type type, string key, int level, float damage)
     {
