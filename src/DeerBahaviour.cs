@@ -238,6 +238,11 @@ public class DeerBahaviour : MonoBehaviour
             isNavMesh = false;
 
         }
+        else
+        {
+            isNavMesh = false;
+            isDeerDeath = false;
+        }
     }
     private void SkipClickListener(GameObject sender)
     {

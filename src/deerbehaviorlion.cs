@@ -205,6 +205,9 @@ public class deerbehaviorlion : MonoBehaviour {
 			transform.position = new Vector3(DeerPos[i].position.x , DeerPos[i].position.y, DeerPos[i].position.z);
 			gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 			isNavMesh = false;
+		} else {
+			isNavMesh = false;
+			isDeerDeath = false;
 		}
 	}
 

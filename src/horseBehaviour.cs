@@ -293,6 +293,9 @@ public class horseBehaviour : MonoBehaviour {
 			GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 			
 			isNavMesh=false;
+		} else {
+			isNavMesh=false;
+			isDeerDeath=false;
 		}
 	}
 

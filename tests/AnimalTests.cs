@@ -185,6 +185,18 @@ public class AnimalTests
         Assert.Empty(Engine.errors);
     }
 
+    [Theory]
+    [InlineData(typeof(DeerBahaviour))]
+    [InlineData(typeof(deerbehaviorlion))]
+    public void PreyTouchedFromBeyondTheCatchStillFlees(Type type)
+    {
+        var player = World();
+        var prey = Animal(type, player, 0, 16);
+        At(player, 7);
+        Host.Frames(10, 0.1f);
+        Assert.True(prey.transform.position.x < -2);
+    }
+
     [Fact]
     public void EveryThirdTouchOfAnyPreyAsksForTheAdvertAndShowsLevelUp()
     {
