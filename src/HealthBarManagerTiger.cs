@@ -263,8 +263,8 @@ using UnityEngine.UI;
 			}
 		}
 		/// <summary>
-		/// The lion uses the tiger threshold and sets fortig, so its death runs the tiger block and
-		/// deactivates the tiger object.
+		/// The lion uses the tiger threshold and sets forlin, so its death runs the lion block and
+		/// deactivates the lion object.
 		/// </summary>
 		void HealthManagerLion()
 		{
@@ -288,7 +288,7 @@ using UnityEngine.UI;
 			if(slider.value<= 0)
 				
 			{
-				fortig=true;
+				forlin=true;
 				
 			}
 		}

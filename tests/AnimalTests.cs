@@ -339,7 +339,7 @@ public class AnimalTests
     [Theory]
     [InlineData("HealthManager", "elephent")]
     [InlineData("HealthManagerTiger", "tiger")]
-    [InlineData("HealthManagerLion", "tiger")]
+    [InlineData("HealthManagerLion", "lion")]
     public void HealthAtZeroRunsTheGameOverSequence(string attacker, string hidden)
     {
         World();
