@@ -81,7 +81,9 @@ public class enemybehaviour1 : MonoBehaviour {
 				int h1 = PlayerPrefs.GetInt ("health_level1");
 				h1 = h1 + 15;
 				PlayerPrefs.SetInt ("health_level1", h1);
+				int outcomes1 = UnityEngine.Random.Range (0, 9);
 				gameObject.GetComponent<Animation> ().Play ("run");
+				gameObject.transform.position = new Vector3 (DeerPos [outcomes1].position.x, DeerPos [outcomes1].position.y, DeerPos [outcomes1].position.z);
 				Health=(0.741129f);
 				slider.value = 0.74f;
 
@@ -106,6 +108,7 @@ public class enemybehaviour1 : MonoBehaviour {
 				int outcomes1 = UnityEngine.Random.Range (0, 9);
 				gameObject.GetComponent<Animation> ().Play ("Lion_Run");
 				gameObject.GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = true;
+				gameObject.transform.position = new Vector3 (DeerPos [outcomes1].position.x, DeerPos [outcomes1].position.y, DeerPos [outcomes1].position.z);
 				Health=(0.741129f);
 				slider.value = 0.74f;
 

@@ -5,7 +5,7 @@ using System;
 
 /// <summary>
 /// Second enemy variant. Like the first, it takes 0.04 per bite when the player's level is below
-/// health_level_tiger; unlike it, every zero-health path moves it to a random DeerPos.
+/// health_level_tiger, and every zero-health path moves it to a random DeerPos.
 /// </summary>
 public class enemybehaviour2 : MonoBehaviour {
 	public Transform EnemyHuntPos;
