@@ -233,6 +233,7 @@ public class DeerBahaviour : MonoBehaviour
             this.gameObject.GetComponent<Collider>().isTrigger = true;
             // Respawns at a random flee point before the agent is turned back on.
             this.transform.position = new Vector3(DeerPos[i].position.x, DeerPos[i].position.y, DeerPos[i].position.z);
+            Health = 0.741129f;
             this.gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
             // Clearing isNavMesh lets Update resume arrival checks and pick new flee targets.
             isNavMesh = false;

@@ -203,6 +203,7 @@ public class deerbehaviorlion : MonoBehaviour {
 			gameObject.GetComponent<Collider>().enabled = true;
 			gameObject.GetComponent<Collider>().isTrigger = true;
 			transform.position = new Vector3(DeerPos[i].position.x , DeerPos[i].position.y, DeerPos[i].position.z);
+			Health = 0.741129f;
 			gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 			isNavMesh = false;
 		} else {

@@ -289,6 +289,7 @@ public class horseBehaviour : MonoBehaviour {
 			
 			// The prey respawns at a random DeerPos point before its agent is re-enabled.
 			transform.position = new Vector3(DeerPos[i].position.x, DeerPos[i].position.y, DeerPos[i].position.z);
+			Health = 0.741129f;
 			
 			GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 			

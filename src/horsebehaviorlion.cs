@@ -289,6 +289,7 @@ public class horsebehaviorlion : MonoBehaviour {
 			// Respawns at a random point before the agent is re-enabled, so it starts pathing from
 			// there.
 			transform.position = new Vector3(DeerPos[i].position.x, DeerPos[i].position.y, DeerPos[i].position.z);
+			Health = 0.741129f;
 			
 			GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 			
