@@ -81,7 +81,9 @@ public class enemybehaviour1 : MonoBehaviour {
 				int h1 = PlayerPrefs.GetInt ("health_level1");
 				h1 = h1 + 15;
 				PlayerPrefs.SetInt ("health_level1", h1);
+				int outcomes1 = UnityEngine.Random.Range (0, 9);
 				gameObject.GetComponent<Animation> ().Play ("run");
+				gameObject.transform.position = new Vector3 (DeerPos [outcomes1].position.x, DeerPos [outcomes1].position.y, DeerPos [outcomes1].position.z);
 				Health=(0.741129f);
 				slider.value = 0.74f;
 
@@ -106,6 +108,7 @@ public class enemybehaviour1 : MonoBehaviour {
 				int outcomes1 = UnityEngine.Random.Range (0, 9);
 				gameObject.GetComponent<Animation> ().Play ("Lion_Run");
 				gameObject.GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = true;
+				gameObject.transform.position = new Vector3 (DeerPos [outcomes1].position.x, DeerPos [outcomes1].position.y, DeerPos [outcomes1].position.z);
 				Health=(0.741129f);
 				slider.value = 0.74f;
 
@@ -114,11 +117,9 @@ public class enemybehaviour1 : MonoBehaviour {
 		}
 		else if ((PlayerPrefs.GetInt ("health_level1") < StaticVariables.health_level_tiger) && gotoif == true) {
 
-
+			slider.value = slider.value - 0.04f;
 			gotoif = false;
 
-			// This branch takes no health, so the slider reaches zero here only if it was already
-			// there.
 			if (slider.value <= 0) {
 				zebraslider.SetActive(false);
 				Red.SetActive(false);
@@ -217,6 +218,7 @@ public class enemybehaviour1 : MonoBehaviour {
 		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isDeerDeath) {
              isDeerDeath = false;
 			gotoif = true;
+			if (isBite) Invoke ("BiteAgain", 4.0f);
 			isBite = false;
 
         }
@@ -243,9 +245,9 @@ public class enemybehaviour1 : MonoBehaviour {
     IEnumerator fight() {
         walkbtn.SetActive(false);
         attackbtn.SetActive(false);
-        controls.SetActive(false);
         controls.GetComponentInChildren<PlayerJoyStick>().isJoyStickTouched = false;
         controls.GetComponentInChildren<PlayerJoyStick>().speed = 0;
+        controls.SetActive(false);
         lioncamera.SetActive(true);
         Source.GetComponent<Animation>().Play("Take 001");
         mAudioScript.playMusic(111);

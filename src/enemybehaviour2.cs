@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using System;
 
 /// <summary>
-/// Second enemy variant. Unlike the first, it takes 0.04 per bite when the player's level is below
+/// Second enemy variant. Like the first, it takes 0.04 per bite when the player's level is below
 /// health_level_tiger, and every zero-health path moves it to a random DeerPos.
 /// </summary>
 public class enemybehaviour2 : MonoBehaviour {
@@ -214,6 +214,7 @@ public class enemybehaviour2 : MonoBehaviour {
 		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isDeerDeath) {
              isDeerDeath = false;
 			gotoif = true;
+			if (isBite) Invoke ("BiteAgain", 4.0f);
 			isBite = false;
 
         }
@@ -238,9 +239,9 @@ public class enemybehaviour2 : MonoBehaviour {
     IEnumerator fight() {
         walkbtn.SetActive(false);
         attackbtn.SetActive(false);
-        controls.SetActive(false);
         controls.GetComponentInChildren<PlayerJoyStick>().isJoyStickTouched = false;
         controls.GetComponentInChildren<PlayerJoyStick>().speed = 0;
+        controls.SetActive(false);
         lioncamera.SetActive(true);
         Source.GetComponent<Animation>().Play("Take 001");
         mAudioScript.playMusic(111);

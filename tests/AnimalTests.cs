@@ -185,6 +185,18 @@ public class AnimalTests
         Assert.Empty(Engine.errors);
     }
 
+    [Theory]
+    [InlineData(typeof(DeerBahaviour))]
+    [InlineData(typeof(deerbehaviorlion))]
+    public void PreyTouchedFromBeyondTheCatchStillFlees(Type type)
+    {
+        var player = World();
+        var prey = Animal(type, player, 0, 16);
+        At(player, 7);
+        Host.Frames(10, 0.1f);
+        Assert.True(prey.transform.position.x < -2);
+    }
+
     [Fact]
     public void EveryThirdTouchOfAnyPreyAsksForTheAdvertAndShowsLevelUp()
     {
@@ -234,6 +246,27 @@ public class AnimalTests
         Assert.Empty(Engine.errors);
     }
 
+    // A blow landed from beyond the bite's reach, with the bite ready, still leaves the animal biting.
+    [Theory]
+    [InlineData(typeof(CheetahBehaviour), 6, "attackNail")]
+    [InlineData(typeof(CrocodileBehaviour), 11, "attackNail")]
+    [InlineData(typeof(WolfBehaviour), 6, "attackNail")]
+    [InlineData(typeof(enemybehaviour), 11, "Lion_Attack_Start")]
+    [InlineData(typeof(enemybehaviour1), 11, "Take 001")]
+    [InlineData(typeof(enemybehaviour2), 11, "Take 001")]
+    public void AnimalHitFromBeyondItsBiteBitesAgain(Type type, float reach, string clip)
+    {
+        var player = World();
+        Animal(type, player, 0, 2 * reach);
+        At(player, reach);
+        player.GetComponent<Animation>().Play(clip);
+        Engine.Step(0.02f);
+        player.GetComponent<Animation>().Stop();
+        At(player, 2);
+        Host.Frames(25, 0.2f);
+        Assert.True(PlayerHealth.value < 1);
+    }
+
     [Theory]
     [InlineData(typeof(enemybehaviour), "health_level", "Lion_Howl", "Lion_Attack_Start")]
     [InlineData(typeof(enemybehaviour1), "health_level1", "Take 001", "Take 001")]
@@ -267,7 +300,7 @@ public class AnimalTests
     [InlineData(typeof(enemybehaviour), "health_level", 999, 0.04f)]
     [InlineData(typeof(enemybehaviour), "health_level", 1000, 0.1f)]
     [InlineData(typeof(enemybehaviour), "health_level", 1001, 0.2f)]
-    [InlineData(typeof(enemybehaviour1), "health_level1", 999, 0f)]
+    [InlineData(typeof(enemybehaviour1), "health_level1", 999, 0.04f)]
     [InlineData(typeof(enemybehaviour2), "health_level1", 999, 0.04f)]
     public void RivalHitsAreSizedByTheSavedLevel(Type type, string key, int level, float damage)
     {
@@ -306,7 +339,7 @@ public class AnimalTests
     [Theory]
     [InlineData("HealthManager", "elephent")]
     [InlineData("HealthManagerTiger", "tiger")]
-    [InlineData("HealthManagerLion", "tiger")]
+    [InlineData("HealthManagerLion", "lion")]
     public void HealthAtZeroRunsTheGameOverSequence(string attacker, string hidden)
     {
         World();
