@@ -57,7 +57,7 @@ public class DialogButton : MonoBehaviour
         // adjusted size.
         px = transform.localScale.x;
         py = transform.localScale.y;
-        render = this.gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>() as SpriteRenderer;
+        render = GetComponent<SpriteRenderer>();
     }
 
     //set and get button state
@@ -114,9 +114,9 @@ public class DialogButton : MonoBehaviour
                                     if(hasTexture) {
                                         render.sprite = texture2;
                                     }
-                                    iTween.ScaleTo((transform).gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+                                    iTween.ScaleTo(gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
                                     if(TouchDown_Click_Event != null) {
-                                        TouchDown_Click_Event((transform).gameObject);
+                                        TouchDown_Click_Event(gameObject);
                                     }
                                 }
 
@@ -128,13 +128,13 @@ public class DialogButton : MonoBehaviour
                         if(isTouchDown) {
                             isTouchDown = false;
                             if(!disabled) {
-                                iTween.ScaleTo((transform).gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+                                iTween.ScaleTo(gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
                                 if(hasTexture) {
 
                                     render.sprite = texture1;
                                 }
                                 if(TouchUp_Click_Event != null) {
-                                    TouchUp_Click_Event((transform).gameObject);
+                                    TouchUp_Click_Event(gameObject);
                                 }
                             }
                         }
@@ -157,9 +157,9 @@ public class DialogButton : MonoBehaviour
                                 if(hasTexture) {
                                     render.sprite = texture2;
                                 }
-                                iTween.ScaleTo((transform).gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+                                iTween.ScaleTo(gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
                                 if(TouchDown_Click_Event != null) {
-                                    TouchDown_Click_Event((transform).gameObject);
+                                    TouchDown_Click_Event(gameObject);
                                 }
                             }
                         }
@@ -176,9 +176,9 @@ public class DialogButton : MonoBehaviour
                                 if(hasTexture) {
                                     render.sprite = texture2;
                                 }
-                                iTween.ScaleTo((transform).gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+                                iTween.ScaleTo(gameObject, iTween.Hash("x", px - offsetX, "y", py - offsetY, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
                             } else {
-                                iTween.ScaleTo((transform).gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+                                iTween.ScaleTo(gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
                             }
                         }
                     }
@@ -186,12 +186,12 @@ public class DialogButton : MonoBehaviour
                     if(isTouchDown) {
                         isTouchDown = false;
                         if(!disabled) {
-                            iTween.ScaleTo((transform).gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
+                            iTween.ScaleTo(gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
                             if(hasTexture) {
                                 render.sprite = texture1;
                             }
                             if(TouchUp_Click_Event != null) {
-                                TouchUp_Click_Event((transform).gameObject);
+                                TouchUp_Click_Event(gameObject);
                             }
                         }
                     }

@@ -104,11 +104,11 @@ public class MainMenuScene : MonoBehaviour
 		if (StaticVariables.soundsEnabled) {
 			StaticVariables.soundsEnabled = false;
 			mAudioScript.playMusic(-2);
-			sound.GetComponent<SpriteRenderer>().sprite=Resources.Load("musicoff", typeof(Sprite)) as Sprite;;
+			sound.GetComponent<SpriteRenderer>().sprite=Resources.Load("musicoff", typeof(Sprite)) as Sprite;
 		} else {
 			StaticVariables.soundsEnabled = true;
 			mAudioScript.playMusic(-1);
-			sound.GetComponent<SpriteRenderer>().sprite=Resources.Load("music", typeof(Sprite)) as Sprite;;
+			sound.GetComponent<SpriteRenderer>().sprite=Resources.Load("music", typeof(Sprite)) as Sprite;
 		}
 		
 	}
@@ -126,11 +126,11 @@ public class MainMenuScene : MonoBehaviour
 		if (StaticVariables.soundsEnabled) {
 			StaticVariables.soundsEnabled = false;
 			mAudioScript.playMusic(-2);
-			sound.GetComponent<SpriteRenderer>().sprite=Resources.Load("musicoff", typeof(Sprite)) as Sprite;;
+			sound.GetComponent<SpriteRenderer>().sprite=Resources.Load("musicoff", typeof(Sprite)) as Sprite;
 		} else {
 			StaticVariables.soundsEnabled = true;
 			mAudioScript.playMusic(-1);
-			sound.GetComponent<SpriteRenderer>().sprite=Resources.Load("music", typeof(Sprite)) as Sprite;;
+			sound.GetComponent<SpriteRenderer>().sprite=Resources.Load("music", typeof(Sprite)) as Sprite;
 		}
 	}
 	

@@ -42,7 +42,7 @@ public class PlayerJoyStickMouse1 : MonoBehaviour
 		joyTrans = transform;
 		joystickOrigionalpos = transform.position;
 		walkSpeed = playerSpeed;
-		controller = player.gameObject.GetComponent<CharacterController>() as CharacterController;
+		controller = player.gameObject.GetComponent<CharacterController>();
 		
 		// Character Animation
 		AnimationClipsIdle = new string[] {"idle","idle","idle"};
@@ -152,8 +152,8 @@ public class PlayerJoyStickMouse1 : MonoBehaviour
 		
 		
 		
-		float mPosX = (float)Input.mousePosition.x/Screen.width;
-		float mPosY = (float)Input.mousePosition.y/Screen.height;
+		float mPosX = Input.mousePosition.x/Screen.width;
+		float mPosY = Input.mousePosition.y/Screen.height;
 		if( Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer )
 		{	mPosX = ( TouchPosition.x/Screen.width);
 			mPosY = ( TouchPosition.y/Screen.height);

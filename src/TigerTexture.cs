@@ -13,7 +13,7 @@ public class TigerTexture : MonoBehaviour {
 		
 		// The first child must hold the Renderer. A TigerID other than 1 or 2 leaves its texture
 		// unchanged.
-		GameObject Body = (GameObject) transform.GetChild(0).gameObject;
+		GameObject Body = transform.GetChild(0).gameObject;
 		if( StaticVariables.TigerID == 1)
 		{
 			Body.transform.GetComponent<Renderer>().material.mainTexture = (Texture) Resources.Load("bengal_tiger", typeof(Texture));

@@ -43,9 +43,9 @@ public class Utils  {
 		// scale and x position are applied.
 		float x1 = x * 640.0f/960 * Screen.width / Screen.height;
 		float y1 = y * 960.0f /640 *Screen.width / Screen.height;
-		obj.localScale = new  Vector3((float)x1, obj.localScale.y, obj.localScale.z);
+		obj.localScale = new  Vector3(x1, obj.localScale.y, obj.localScale.z);
 		float pos =obj.localPosition.x *  640.0f /960.0f * Screen.width / Screen.height;
-		obj.localPosition = new Vector3((float)pos, obj.localPosition.y, obj.localPosition.z);
+		obj.localPosition = new Vector3(pos, obj.localPosition.y, obj.localPosition.z);
 	}
 	
 	public static float getMultiObjectX(Transform obj){

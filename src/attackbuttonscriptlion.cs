@@ -19,7 +19,7 @@ public class attackbuttonscriptlion : MonoBehaviour {
 		pauseobj.SetActive (false);
 		valueattack = attack.transform.position.x;
 		valuecontrol = Controls.transform.position.x;
-		slider = GameObject.Find ("Slider").GetComponent ("Slider") as Slider;
+		slider = GameObject.Find ("Slider").GetComponent<Slider> ();
 		slider.interactable = false;
 		mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioListenerScript>();
 		// Each button is optional; only the buttons assigned here get their touch events wired.
@@ -78,7 +78,7 @@ public class attackbuttonscriptlion : MonoBehaviour {
 
 	void EatClickListener(GameObject sender)
 	{
-		slider2 = GameObject.Find ("Slider_eat").GetComponent ("Slider") as Slider;
+		slider2 = GameObject.Find ("Slider_eat").GetComponent<Slider> ();
 		slider2.interactable = false;
 		Player.GetComponent<Animation>().Play("Lion_Eat");
 		eating = true;
@@ -98,7 +98,7 @@ public class attackbuttonscriptlion : MonoBehaviour {
 	void EatUpClickListener(GameObject sender)
 	{
 
-		slider2 = GameObject.Find ("Slider_eat").GetComponent ("Slider") as Slider;
+		slider2 = GameObject.Find ("Slider_eat").GetComponent<Slider> ();
 		slider2.interactable = false;
 		backwrd=true;
 		eating=false;

@@ -42,8 +42,8 @@ public class deerbehaviorlion : MonoBehaviour {
 		eatbtn.SetActive (false);
 		eatbar.SetActive (false);
 		AttackButton.SetActive(true);
-		slidermain = GameObject.Find ("Slider").GetComponent ("Slider") as Slider;
-		slider = GameObject.Find ("Slider_horsebar").GetComponent ("Slider") as Slider;
+		slidermain = GameObject.Find ("Slider").GetComponent<Slider> ();
+		slider = GameObject.Find ("Slider_horsebar").GetComponent<Slider> ();
 		slider.interactable = false;
 		mAudioScript = GameObject.Find ("HudCamera").GetComponent<AudioListenerScript> ();
 		hj = GameObject.Find ("JoyStick").GetComponent<cyvozarunonlyjoy> ();

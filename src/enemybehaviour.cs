@@ -39,7 +39,7 @@ public class enemybehaviour : MonoBehaviour {
 		lowenergy.SetActive (false);
 		eatbtn.SetActive (false);
 		eatbar.SetActive (false);
-		slider = GameObject.Find ("Slider_tiger").GetComponent ("Slider") as Slider;
+		slider = GameObject.Find ("Slider_tiger").GetComponent<Slider> ();
 		slider.interactable = false;
 		mAudioScript = GameObject.Find ("HudCamera").GetComponent<AudioListenerScript> ();
 		zebraslider.SetActive (false);

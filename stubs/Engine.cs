@@ -58,8 +58,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component => (T)components.FirstOrDefault(c => c is T && !c.destroyed);
 
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
-
         /// <summary>Like the engine, searches active objects only: an inactive one gives null.</summary>
         public T GetComponentInChildren<T>() where T : Component
         {
@@ -81,7 +79,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
 
         /// <summary>Calls the parameterless method of that name, private too, on every script of the object.</summary>
