@@ -43,16 +43,16 @@ public class CheetahBehaviour : MonoBehaviour {
     void Update () {
 
 
-        float v1 = Vector3.Distance(Source.transform.position, gameObject.transform.position);
+        float distance = Vector3.Distance(Source.transform.position, gameObject.transform.position);
 
-        if (v1 < 50)
+        if (distance < 50)
         {
             isDeerRun = true;
         }
 
         // isBite is cleared here and restored by BiteAgain after 4 s, so bites come at most once
         // every 4 seconds.
-        if (v1 <= 5 && isBite)
+        if (distance <= 5 && isBite)
         {
             isBite = false;
             mAudioScript.playMusic(1);
@@ -65,7 +65,7 @@ public class CheetahBehaviour : MonoBehaviour {
         }
 
         // Stays idle beyond 50 units unless an attack already stopped the run.
-        if (v1 > 50  && !isStoprun)
+        if (distance > 50  && !isStoprun)
         {
             GetComponent<Animation>().Play("idle");
 

@@ -80,14 +80,14 @@ public class CrocodileBehaviour : MonoBehaviour
 		{
             isDeerDeath = false;
             Health = Health - 50;
-            float content = Health;
+            float size = Health;
             // Health is scaled to 0..1 for the bar width, e.g. 50 gives 0.5.
-            content = content / 100;
-            if (content < 0)
+            size = size / 100;
+            if (size < 0)
             {
                 Red.SetActive(false);
             }
-            Red.transform.localScale = new Vector3(content, 1f, 1f);
+            Red.transform.localScale = new Vector3(size, 1f, 1f);
             if (isBite) Invoke("BiteAgain", 4);
             isBite = false;
             if (Health <= 0)

@@ -31,7 +31,7 @@ public class DeerBahaviour : MonoBehaviour
     public GameObject zebraslider;
     public int intslider;
 
-    private PlayerJoyStick hj;
+    private PlayerJoyStick joyStick;
 
     public GameObject SideCamera;
     public GameObject MainCamera;
@@ -75,7 +75,7 @@ public class DeerBahaviour : MonoBehaviour
 
         mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioListenerScript>();
 
-        hj = GameObject.Find("JoyStick").GetComponent<PlayerJoyStick>();
+        joyStick = GameObject.Find("JoyStick").GetComponent<PlayerJoyStick>();
 
         zebraslider.SetActive(false);
         zebralifebar.SetActive(false);

@@ -177,7 +177,7 @@ using UnityEngine.UI;
 				// Zebra and horse deal a flat hit only when the stored level exceeds the deer
 				// threshold; at or below it they deal none.
 				slider.value = slider.value - 0.05f;
-				StartCoroutine (NormalizingDear ());
+				StartCoroutine (NormalizingZebra ());
 			}
 			if(slider.value<= 0)
 				
@@ -352,7 +352,7 @@ using UnityEngine.UI;
 		}
 
 
-		IEnumerator NormalizingDear()
+		IEnumerator NormalizingZebra()
 		{
 			yield return new WaitForSeconds (zebra.GetComponent<Animation>()["getHit"].length);
 			zeb = true;

@@ -18,13 +18,11 @@ public class HealthLook : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float angelFromFirstLook = mainCamera.transform.localEulerAngles.y - camX;
 		transform.LookAt (mainCamera.transform);
-		float defaultCameraPos = sizeOffset;
 		float distance = (Camera.main.transform.position - transform.position).magnitude;
 		// Scale grows with distance so the label keeps a steady on-screen size, e.g. distance 20
 		// with sizeOffset 10 gives scale 2; a sizeOffset of 0 divides by zero.
-		transform.localScale = new Vector3 (distance / defaultCameraPos, distance / defaultCameraPos, distance / defaultCameraPos);
+		transform.localScale = new Vector3 (distance / sizeOffset, distance / sizeOffset, distance / sizeOffset);
 		// Assumes the root's first child is the body the label floats above.
 		float newY = transform.root.GetChild (0).localPosition.y + yOffset;
 		transform.localPosition = new Vector3 (transform.localPosition.x, newY, transform.localPosition.z);

@@ -193,8 +193,7 @@ public class MainScript : MonoBehaviour
 								TargetTime = 0;
 						}
 
-						string niceTime = ToHoursMinutesSeconds (TargetTime);
-						TimeText.text = niceTime + "";
+						TimeText.text = ToMinutesAndSeconds (TargetTime);
 				}
 		}
 	
@@ -243,9 +242,9 @@ public class MainScript : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Despite the name this gives only minutes and seconds, e.g. 125.7 becomes "02:05".
+		/// Gives minutes and seconds, e.g. 125.7 becomes "02:05".
 		/// </summary>
-		string ToHoursMinutesSeconds (float seconds)
+		string ToMinutesAndSeconds (float seconds)
 		{
 				var t = seconds % 60;
 				var m = (int)seconds / 60;

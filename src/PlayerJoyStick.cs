@@ -165,12 +165,12 @@ public class PlayerJoyStick : MonoBehaviour
 
 				// The touch is turned into 0..1 screen units and held within maxJoyDelta of the
 				// stick's rest point.
-				Vector3 tempVector = Vector3.ClampMagnitude (new Vector3 (inputX - joystickOrigionalpos.x, inputY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;  
+				Vector3 joyCenter = Vector3.ClampMagnitude (new Vector3 (inputX - joystickOrigionalpos.x, inputY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;  
 
 				// Vertical stick movement goes into x and horizontal into z; only z is used, to
 				// turn the player.
-				joyDelta = new Vector3 (-1.0F * (tempVector.y - joystickOrigionalpos.y), 0, tempVector.x - joystickOrigionalpos.x);
-				distanceSpeed = Vector3.Distance (tempVector, joystickOrigionalpos);
+				joyDelta = new Vector3 (-1.0F * (joyCenter.y - joystickOrigionalpos.y), 0, joyCenter.x - joystickOrigionalpos.x);
+				distanceSpeed = Vector3.Distance (joyCenter, joystickOrigionalpos);
 
 				if (joyTrans.position.y < 0.11) {
 
@@ -226,7 +226,7 @@ public class PlayerJoyStick : MonoBehaviour
 
 				}
 
-				return tempVector;
+				return joyCenter;
 		} //End of JoyStickMovement
 	
 		public void runIdleAnim ()

@@ -136,10 +136,10 @@ public class PlayerJoyStickMouse : MonoBehaviour
             inputX = TouchPosition.x / Screen.width;
             inputY = TouchPosition.y / Screen.height;
         }
-        Vector3 tempVector = Vector3.ClampMagnitude(new Vector3(inputX - joystickOrigionalpos.x, inputY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
+        Vector3 joyCenter = Vector3.ClampMagnitude(new Vector3(inputX - joystickOrigionalpos.x, inputY - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
 
-        joyDelta = new Vector3(-1.0F * (tempVector.y - joystickOrigionalpos.y), 0, tempVector.x - joystickOrigionalpos.x);
-        distanceSpeed = Vector3.Distance(tempVector, joystickOrigionalpos);
+        joyDelta = new Vector3(-1.0F * (joyCenter.y - joystickOrigionalpos.y), 0, joyCenter.x - joystickOrigionalpos.x);
+        distanceSpeed = Vector3.Distance(joyCenter, joystickOrigionalpos);
 
         if (joyTrans.position.y < 0.11)
         {
@@ -184,7 +184,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
             }
         }
 
-        return tempVector;
+        return joyCenter;
     }
     //End of JoyStickMovement
     public void runIdleAnim()

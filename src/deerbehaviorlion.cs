@@ -11,7 +11,7 @@ public class deerbehaviorlion : MonoBehaviour {
 	public GameObject Source,runbut,skip,levelUp;
 	public Slider slider, slidermain,slider2;
 	int i;
-	cyvozarunonlyjoy hj;
+	cyvozarunonlyjoy joyStick;
 	public GameObject SideCamera,MainCamera,Controls,AttackButton;
 	private int Score;
 	public UnityEngine.AI.NavMeshAgent mNavMeshAgent;
@@ -46,7 +46,7 @@ public class deerbehaviorlion : MonoBehaviour {
 		slider = GameObject.Find ("Slider_horsebar").GetComponent<Slider> ();
 		slider.interactable = false;
 		mAudioScript = GameObject.Find ("HudCamera").GetComponent<AudioListenerScript> ();
-		hj = GameObject.Find ("JoyStick").GetComponent<cyvozarunonlyjoy> ();
+		joyStick = GameObject.Find ("JoyStick").GetComponent<cyvozarunonlyjoy> ();
 	
 	
 		zebraslider.SetActive (false);
@@ -77,18 +77,18 @@ public class deerbehaviorlion : MonoBehaviour {
 							}
 				} 
 
-		float m = Vector3.Distance (Source.transform.position, (this.gameObject.transform.position));
+		float distance = Vector3.Distance (Source.transform.position, (this.gameObject.transform.position));
 		
 		
 		// Inside 20 units the prey flees and shows its life bar. At exactly 20, neither branch
 		// runs.
-		if (m < 20 && m > 0) {
+		if (distance < 20 && distance > 0) {
 			
 					isDeerRun = true;
 			zebralifebar.SetActive (true);
 							zebraslider.SetActive (true);
 				}
-				if (m > 20) {
+				if (distance > 20) {
 						isDeerRun = false;
 			zebralifebar.SetActive(false);
 			zebraslider.SetActive (false);

@@ -98,40 +98,40 @@ public class enemybehaviour : MonoBehaviour {
 			}
 		} else if (slider.value <= 0.00f) {
 		}
-		float m = Vector3.Distance (Source.transform.position, this.gameObject.transform.position);
+		float dist = Vector3.Distance (Source.transform.position, this.gameObject.transform.position);
 		// Shows the warning within 20 units when the lion's level is below the rival's.
-		if (health < StaticVariables.health_level_tiger && m < 20) {
+		if (health < StaticVariables.health_level_tiger && dist < 20) {
 			lowenergy.SetActive (true);
 				} else {
 			lowenergy.SetActive(false);		
 		}
 		// Distance bands: under 20 chases, 10 to 30 walks to EnemyHuntPos, 30 to 35 plays the
 		// fight intro, and over 36 goes idle.
-		if (m < 20) {
+		if (dist < 20) {
 			
 			isDeerRun = true;
 			zebraslider.SetActive(true);
 				}
-		if (m > 36) {
+		if (dist > 36) {
 			stp=false;
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = gameObject.transform.position;
 			gameObject.GetComponent<Animation> ().Play ("idle");
 			zebraslider.SetActive(false);
 			isDeerRun = false;
 		}
-		if (m > 10 && m <= 30) {
+		if (dist > 10 && dist <= 30) {
 						GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = EnemyHuntPos.position;
 						gameObject.GetComponent<Animation> ().Play ("walk2");
 				}
 
 		// stp resets only beyond 36, so the intro plays once per approach.
-		if(m>30 && m<35 && stp==false){
+		if(dist>30 && dist<35 && stp==false){
 			stp=true;
 			StartCoroutine(fight());
 		}
 
 		// Bites at most every 4 s of scaled time. stopper is false during the death sequence.
-		if (m <= 10 && isBite && stopper) {
+		if (dist <= 10 && isBite && stopper) {
 			isBite = false;
 			nowalk=true;
 						if (!DeathTrue) {
@@ -142,7 +142,7 @@ public class enemybehaviour : MonoBehaviour {
 						}
 			Invoke ("BiteAgain", 4.0f);
 		}
-		if (m > 10 && m>20 && noidle) {
+		if (dist > 10 && dist>20 && noidle) {
 	
 			noidle=false;
 		}

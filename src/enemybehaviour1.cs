@@ -78,12 +78,12 @@ public class enemybehaviour1 : MonoBehaviour {
 			if (slider.value <= 0) {
 				zebraslider.SetActive (false);
 				Red.SetActive (false);
-				int h1 = PlayerPrefs.GetInt ("health_level1");
-				h1 = h1 + 15;
-				PlayerPrefs.SetInt ("health_level1", h1);
-				int outcomes1 = UnityEngine.Random.Range (0, 9);
+				int level = PlayerPrefs.GetInt ("health_level1");
+				level = level + 15;
+				PlayerPrefs.SetInt ("health_level1", level);
+				int spawnIndex = UnityEngine.Random.Range (0, 9);
 				gameObject.GetComponent<Animation> ().Play ("run");
-				gameObject.transform.position = new Vector3 (DeerPos [outcomes1].position.x, DeerPos [outcomes1].position.y, DeerPos [outcomes1].position.z);
+				gameObject.transform.position = new Vector3 (DeerPos [spawnIndex].position.x, DeerPos [spawnIndex].position.y, DeerPos [spawnIndex].position.z);
 				Health=(0.741129f);
 				slider.value = 0.74f;
 
@@ -100,15 +100,15 @@ public class enemybehaviour1 : MonoBehaviour {
 			if (slider.value <= 0) {
 				zebraslider.SetActive(false);
 				Red.SetActive(false);
-				int h1 = PlayerPrefs.GetInt ("health_level1");
-				h1 = h1 + 15;
-				PlayerPrefs.SetInt ("health_level1", h1);
+				int level = PlayerPrefs.GetInt ("health_level1");
+				level = level + 15;
+				PlayerPrefs.SetInt ("health_level1", level);
 				// Random.Range with int bounds excludes the upper bound, so indices run 0 to 8 and
 				// DeerPos needs at least nine entries.
-				int outcomes1 = UnityEngine.Random.Range (0, 9);
+				int spawnIndex = UnityEngine.Random.Range (0, 9);
 				gameObject.GetComponent<Animation> ().Play ("Lion_Run");
 				gameObject.GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = true;
-				gameObject.transform.position = new Vector3 (DeerPos [outcomes1].position.x, DeerPos [outcomes1].position.y, DeerPos [outcomes1].position.z);
+				gameObject.transform.position = new Vector3 (DeerPos [spawnIndex].position.x, DeerPos [spawnIndex].position.y, DeerPos [spawnIndex].position.z);
 				Health=(0.741129f);
 				slider.value = 0.74f;
 
@@ -123,13 +123,13 @@ public class enemybehaviour1 : MonoBehaviour {
 			if (slider.value <= 0) {
 				zebraslider.SetActive(false);
 				Red.SetActive(false);
-				int h1 = PlayerPrefs.GetInt ("health_level1");
-				h1 = h1 + 15;
-				PlayerPrefs.SetInt ("health_level1", h1);
-				int outcomes1 = UnityEngine.Random.Range (0, 9);
+				int level = PlayerPrefs.GetInt ("health_level1");
+				level = level + 15;
+				PlayerPrefs.SetInt ("health_level1", level);
+				int spawnIndex = UnityEngine.Random.Range (0, 9);
 				gameObject.GetComponent<Animation> ().Play ("run");
 				gameObject.GetComponent<UnityEngine.AI.NavMeshAgent> ().enabled = true;
-				gameObject.transform.position = new Vector3 (DeerPos [outcomes1].position.x, DeerPos [outcomes1].position.y, DeerPos [outcomes1].position.z); 
+				gameObject.transform.position = new Vector3 (DeerPos [spawnIndex].position.x, DeerPos [spawnIndex].position.y, DeerPos [spawnIndex].position.z); 
 				Health=(0.741129f);
 				slider.value = 0.74f;
 

@@ -36,7 +36,7 @@ public class horseBehaviour : MonoBehaviour {
 
 	public int intslider;
 
-	PlayerJoyStick hj;
+	PlayerJoyStick joyStick;
 
 	public GameObject SideCamera;
 
@@ -94,7 +94,7 @@ public class horseBehaviour : MonoBehaviour {
 		AttackButton= GameObject.Find("attackbutton");
 		AttackButton.SetActive(true);
 		mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioListenerScript>();
-		hj = GameObject.Find ("JoyStick").GetComponent<PlayerJoyStick> ();
+		joyStick = GameObject.Find ("JoyStick").GetComponent<PlayerJoyStick> ();
 		zebraslider.SetActive (false);
 		zebralifebar.SetActive (false);
 	}
@@ -104,16 +104,16 @@ public class horseBehaviour : MonoBehaviour {
 
 		// gotoif is set once the attack clip starts on a caught prey, so the health bar shrinks
 		// and the device vibrates once per catch.
-		int temp = PlayerPrefs.GetInt("health_level1");
+		int level = PlayerPrefs.GetInt("health_level1");
 		
-		if (temp > StaticVariables.health_level_horse && gotoif == true)
+		if (level > StaticVariables.health_level_horse && gotoif == true)
 		{
 			// Each catch shrinks the red bar by 0.07 of its width, e.g. 0.741 becomes 0.671.
 			Health -= 0.070f;
 			gotoif=false;
 			GetComponent<Animation>().Play("death");
 			
-			PlayerPrefs.SetInt("health_level1", temp);
+			PlayerPrefs.SetInt("health_level1", level);
 			InitializeDeath();
 			
 			if (zebralifebar.activeSelf) 

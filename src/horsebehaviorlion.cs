@@ -42,7 +42,7 @@ public class horsebehaviorlion : MonoBehaviour {
 
 	public int intslider;
 
-	cyvozarunonlyjoy hj;
+	cyvozarunonlyjoy joyStick;
 
 	public GameObject SideCamera;
 
@@ -102,7 +102,7 @@ public class horsebehaviorlion : MonoBehaviour {
 		slidermain = GameObject.Find ("Slider").GetComponent<UnityEngine.UI.Slider> ();
 		slidermain.interactable = false;  
 		mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioListenerScript>();
-		hj = GameObject.Find ("JoyStick").GetComponent<cyvozarunonlyjoy> ();
+		joyStick = GameObject.Find ("JoyStick").GetComponent<cyvozarunonlyjoy> ();
 		zebraslider.SetActive (false);
 		zebralifebar.SetActive (false);
 	}
@@ -110,17 +110,17 @@ public class horsebehaviorlion : MonoBehaviour {
 	void Update()
 	{
 
-		int temp = PlayerPrefs.GetInt("health_level");
+		int level = PlayerPrefs.GetInt("health_level");
 		
 		// Runs once per catch after the attack clip starts, shrinking the bar by 0.07 and
 		// vibrating.
-		if (temp > StaticVariables.health_level_horse && gotoif == true)
+		if (level > StaticVariables.health_level_horse && gotoif == true)
 		{
 			Health -= 0.070f;
 			gotoif=false;
 			GetComponent<Animation>().Play("death");
 			
-			PlayerPrefs.SetInt("health_level", temp);
+			PlayerPrefs.SetInt("health_level", level);
 			InitializeDeath();
 			
 			if (zebralifebar.activeSelf) 
@@ -206,11 +206,11 @@ public class horsebehaviorlion : MonoBehaviour {
 			
 			Debug.Log ("collided");
 			
-			StartCoroutine(death1());
+			StartCoroutine(death());
 		}
 	}
 	
-	IEnumerator death1()
+	IEnumerator death()
 	{
 
 		// Every third catch across both prey scripts shows the advert and level-up panel.

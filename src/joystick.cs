@@ -221,13 +221,13 @@ public class joystick : MonoBehaviour
 		float x = Input.GetTouch(touchToWatch).position.x / Screen.width;
 		float y = Input.GetTouch(touchToWatch).position.y / Screen.height;
 		// Clamp our magnitude within specified bounds
-		Vector3 temp = Vector3.ClampMagnitude(new Vector3(x - joystickOrigionalpos.x, y - joystickOrigionalpos.y, 0f), maxJoyDelta) + joystickOrigionalpos;
+		Vector3 joyCenter = Vector3.ClampMagnitude(new Vector3(x - joystickOrigionalpos.x, y - joystickOrigionalpos.y, 0f), maxJoyDelta) + joystickOrigionalpos;
 			
 		// Used for Player Movement
-		joyDelta = new Vector3(-1 * (temp.y - joystickOrigionalpos.y), 0, temp.x - joystickOrigionalpos.x);
+		joyDelta = new Vector3(-1 * (joyCenter.y - joystickOrigionalpos.y), 0, joyCenter.x - joystickOrigionalpos.x);
 		
 		// Used for detecting joystick crossing radius/limit
-		distanceSpeed=Vector3.Distance(temp, joystickOrigionalpos);
+		distanceSpeed=Vector3.Distance(joyCenter, joystickOrigionalpos);
 
 		// A stick held in the lower part of the screen counts as backward.
 		if (joyTrans.position.y < 0.11 && isJoyStickTouched) 
@@ -306,7 +306,7 @@ public class joystick : MonoBehaviour
 		}
 		
 		//Return Joystick Puck Position
-		return temp;
+		return joyCenter;
 	}
 	
 	/// <summary>

@@ -7,25 +7,25 @@ using UnityEngine.UI;
 /// </summary>
 public class player_script : MonoBehaviour {
 
-    int temp;
+    int savedLevel;
     public Text level;
 
     int a;
     void Start () {
 
-       temp = PlayerPrefs.GetInt("health_level");
+       savedLevel = PlayerPrefs.GetInt("health_level");
 
         
 
 
 
         // A missing key reads as 0, so a new save starts at 100.
-        if (temp<=100)
+        if (savedLevel<=100)
         {
             PlayerPrefs.SetInt("health_level", 100);
         }
         else{
-            PlayerPrefs.SetInt("health_level",temp);
+            PlayerPrefs.SetInt("health_level",savedLevel);
             
         }
     }
@@ -35,14 +35,14 @@ public class player_script : MonoBehaviour {
 
 
 
-      temp = PlayerPrefs.GetInt("health_level");
-          PlayerPrefs.SetInt("health_level", temp);
+      savedLevel = PlayerPrefs.GetInt("health_level");
+          PlayerPrefs.SetInt("health_level", savedLevel);
 
 
 
 
 
-        level.text = temp + "";
+        level.text = savedLevel + "";
 
 
 	}

@@ -7,23 +7,23 @@ using UnityEngine.UI;
 /// </summary>
 public class player_script1 : MonoBehaviour {
 
-    int temp;
+    int savedLevel;
     public Text level;
 
     int a;
     void Start () {
 
-       temp = PlayerPrefs.GetInt("health_level1");
+       savedLevel = PlayerPrefs.GetInt("health_level1");
 
 
 
         // A missing key reads 0, so the level starts at 100.
-        if (temp<=100)
+        if (savedLevel<=100)
         {
             PlayerPrefs.SetInt("health_level1", 100);
         }
         else{
-            PlayerPrefs.SetInt("health_level1",temp);
+            PlayerPrefs.SetInt("health_level1",savedLevel);
             
         }
     }
@@ -33,13 +33,13 @@ public class player_script1 : MonoBehaviour {
 
 
 
-      temp = PlayerPrefs.GetInt("health_level1");
-          PlayerPrefs.SetInt("health_level1", temp);
+      savedLevel = PlayerPrefs.GetInt("health_level1");
+          PlayerPrefs.SetInt("health_level1", savedLevel);
 
 
 
 
-        level.text = temp + "";
+        level.text = savedLevel + "";
 
 
 	}
