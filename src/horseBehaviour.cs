@@ -202,7 +202,7 @@ public class horseBehaviour : MonoBehaviour {
 
 			Debug.Log ("collided");
 
-			StartCoroutine(death1());
+			StartCoroutine(death());
 		}
 	}
 	
@@ -210,7 +210,7 @@ public class horseBehaviour : MonoBehaviour {
 	/// Ad counter is shared with horsebehaviorlion, so catches of either kind count toward every
 	/// third one showing an advert.
 	/// </summary>
-	IEnumerator death1()
+	IEnumerator death()
 	{
 
 
