@@ -13,8 +13,8 @@ public class CheetahBehaviour : MonoBehaviour {
     public GameObject Skip;
 
     bool oneTimeAttack = true;
-    private bool isDeerDeath;
-    private bool isDeerRun;
+    private bool isHitReady;
+    private bool isChasing;
     bool DeathTrue;
     bool isStoprun;
     bool isBite = true;
@@ -47,7 +47,7 @@ public class CheetahBehaviour : MonoBehaviour {
 
         if (distance < 50)
         {
-            isDeerRun = true;
+            isChasing = true;
         }
 
         // isBite is cleared here and restored by BiteAgain after 4 s, so bites come at most once
@@ -71,7 +71,7 @@ public class CheetahBehaviour : MonoBehaviour {
 
         }
 
-        if (isDeerRun)
+        if (isChasing)
         {
             if (!isStoprun)
             GetComponent<Animation>().Play("run");
@@ -80,10 +80,10 @@ public class CheetahBehaviour : MonoBehaviour {
         }
 
         // A hit counts only while the player plays "attackNail" inside the trigger. Clearing
-        // isDeerDeath limits it to one hit per trigger entry or per 5 s stay.
-        if (Source.GetComponent<Animation>().IsPlaying("attackNail") && isDeerDeath)
+        // isHitReady limits it to one hit per trigger entry or per 5 s stay.
+        if (Source.GetComponent<Animation>().IsPlaying("attackNail") && isHitReady)
         {
-            isDeerDeath = false;
+            isHitReady = false;
             Health = Health - 10;
 
             // Bar width is health/1000. 100 gives 0.1, 50 gives 0.05, and 0 gives 0.
@@ -134,7 +134,7 @@ public class CheetahBehaviour : MonoBehaviour {
     {
         if (other.GetComponent<Collider>().tag == "Player")
         {
-            isDeerDeath = true;
+            isHitReady = true;
         }
 
     }
@@ -146,7 +146,7 @@ public class CheetahBehaviour : MonoBehaviour {
         if ((other.GetComponent<Collider>().tag == "Player" && oneTimeAttack))
         {
             oneTimeAttack = false;
-            isDeerDeath = true;
+            isHitReady = true;
             Invoke("AgainAttack", 5);
         }
 
@@ -161,7 +161,7 @@ public class CheetahBehaviour : MonoBehaviour {
     {
         if(other.GetComponent<Collider>().tag == "Player")
         {
-            isDeerDeath = false;
+            isHitReady = false;
             GetComponent<Animation>().Play("run");
         }
     }

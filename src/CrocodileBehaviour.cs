@@ -9,9 +9,9 @@ public class CrocodileBehaviour : MonoBehaviour
 {
    
 	public Transform DeerHunt;
-	private bool isDeerDeath;
+	private bool isHitReady;
     private bool oneTimeAttack = true;   
-    private bool isDeerRun;
+    private bool isChasing;
     public Transform EnemyHuntPos;
     public GameObject Source;
     private bool DeathTrue;
@@ -49,11 +49,11 @@ public class CrocodileBehaviour : MonoBehaviour
         float distance = Vector3.Distance(Source.transform.position, gameObject.transform.position);
         if (distance < 50)
         {
-            isDeerRun = true;
+            isChasing = true;
         }
         else
         {
-            isDeerRun = false;
+            isChasing = false;
         }
 		// isBite gates the bite so it repeats at most once every 4 seconds via BiteAgain.
 		if (distance <= 10 && isBite)
@@ -70,15 +70,15 @@ public class CrocodileBehaviour : MonoBehaviour
         if ((distance > 10) && (distance > 50))
 		{gameObject.GetComponent<Animation>().Play("swim");}
         
-        if (isDeerRun)
+        if (isChasing)
         {
             GetComponent<UnityEngine.AI.NavMeshAgent>().destination = EnemyHuntPos.position;
         }
-        // Each landed player attack costs 50, so two hits bring Health from 100 to 0; isDeerDeath
+        // Each landed player attack costs 50, so two hits bring Health from 100 to 0; isHitReady
         // is cleared so one trigger entry counts once.
-        if (Source.GetComponent<Animation>().IsPlaying("attackNail") && isDeerDeath)
+        if (Source.GetComponent<Animation>().IsPlaying("attackNail") && isHitReady)
 		{
-            isDeerDeath = false;
+            isHitReady = false;
             Health = Health - 50;
             float size = Health;
             // Health is scaled to 0..1 for the bar width, e.g. 50 gives 0.5.
@@ -126,7 +126,7 @@ public class CrocodileBehaviour : MonoBehaviour
 	{
         if (other.GetComponent<Collider>().tag == "Player")
         {
-            isDeerDeath = true;
+            isHitReady = true;
         }
 	}
 
@@ -136,7 +136,7 @@ public class CrocodileBehaviour : MonoBehaviour
         if ((other.GetComponent<Collider>().tag == "Player") && oneTimeAttack)
 		{
             oneTimeAttack = false;
-            isDeerDeath = true;
+            isHitReady = true;
             Invoke ("AgainAttack", 5);
 		}
 	}
@@ -150,7 +150,7 @@ public class CrocodileBehaviour : MonoBehaviour
 	{
         if (other.GetComponent<Collider>().tag == "Player")
 		{
-            isDeerDeath = false;
+            isHitReady = false;
             gameObject.GetComponent<Animation>().Play("swim");
 		}
 	}

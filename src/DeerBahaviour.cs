@@ -13,7 +13,7 @@ public class DeerBahaviour : MonoBehaviour
     private int i;
     public Transform attackplace;
     public GameObject Source;
-    private bool isDeerDeath;
+    private bool isHitReady;
     private bool oneIndex;
 
     private bool isNavMesh;
@@ -127,8 +127,8 @@ public class DeerBahaviour : MonoBehaviour
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = DeerPos [i].position;
 			isDeerRun = false;
 		}
-		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isDeerDeath) {
-			isDeerDeath = false;
+		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isHitReady) {
+			isHitReady = false;
 			gotoif = true;
 		}
 		// oneIndex is only set once the agent has arrived and stopped, so a new flee target is
@@ -155,7 +155,7 @@ public class DeerBahaviour : MonoBehaviour
             if (other.GetComponent<Collider>().tag == "Player")
             {
                 isNavMesh = true;
-                isDeerDeath = true;
+                isHitReady = true;
                 Debug.Log("collided");
             StartCoroutine(death());
             }
@@ -242,7 +242,7 @@ public class DeerBahaviour : MonoBehaviour
         else
         {
             isNavMesh = false;
-            isDeerDeath = false;
+            isHitReady = false;
         }
     }
     private void SkipClickListener(GameObject sender)

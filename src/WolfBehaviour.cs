@@ -13,8 +13,8 @@ public class WolfBehaviour : MonoBehaviour {
 	public GameObject Red;
 	public GameObject Black;
 	private bool oneTimeAttack = true;
-	bool isDeerDeath;
-	bool isDeerRun;
+	bool isHitReady;
+	bool isChasing;
 	bool isBite = true;
 	bool DeathTrue = false;
 	
@@ -51,7 +51,7 @@ public class WolfBehaviour : MonoBehaviour {
 		if( distance < 50 )
 		{
 			// Run 
-			isDeerRun = true;
+			isChasing = true;
 		}
 		
 		// isBite allows one bite per 4 seconds, re-armed by BiteAgain.
@@ -77,7 +77,7 @@ public class WolfBehaviour : MonoBehaviour {
 		{
 			gameObject.GetComponent<Animation>().Play( "idle" );
 		}
-		if( isDeerRun )
+		if( isChasing )
 		{
 			if( !isStoprun)
 			{
@@ -87,10 +87,10 @@ public class WolfBehaviour : MonoBehaviour {
 			
 		}
 		// A hit counts only while Source plays "attackNail" and a trigger contact has set
-		// isDeerDeath. Clearing the flag limits each contact to one hit.
-		if( Source.GetComponent<Animation>().IsPlaying( "attackNail") && isDeerDeath )
+		// isHitReady. Clearing the flag limits each contact to one hit.
+		if( Source.GetComponent<Animation>().IsPlaying( "attackNail") && isHitReady )
 		{
-			isDeerDeath = false;
+			isHitReady = false;
 			Health = Health-50.0f;
 			float newX;
 			
@@ -138,7 +138,7 @@ public class WolfBehaviour : MonoBehaviour {
 	{
 		if( other.GetComponent<Collider>().tag == "Player")
 		{
-			isDeerDeath = true;
+			isHitReady = true;
 		}
 	}
 	
@@ -150,7 +150,7 @@ public class WolfBehaviour : MonoBehaviour {
 			if( oneTimeAttack )
 			{
 				oneTimeAttack = false;
-				isDeerDeath = true;
+				isHitReady = true;
 				Invoke ("AgainAttack", 5.0f);
 			}
 		}
@@ -164,7 +164,7 @@ public class WolfBehaviour : MonoBehaviour {
 	{
 		if( other.GetComponent<Collider>().tag == "Player")
 		{
-			isDeerDeath = false;
+			isHitReady = false;
 			
 			gameObject.GetComponent<Animation>().Play( "run" );
 		}

@@ -17,7 +17,7 @@ public class deerbehaviorlion : MonoBehaviour {
 	public UnityEngine.AI.NavMeshAgent mNavMeshAgent;
 	
 
-	private bool isDeerDeath;
+	private bool isHitReady;
 	public bool oneTimeAttack = true;
 	private bool oneIndex;
 	private bool isNavMesh;
@@ -108,8 +108,8 @@ public class deerbehaviorlion : MonoBehaviour {
 			
 			isDeerRun=false;
 		}
-		if (Source.GetComponent<Animation> ().IsPlaying ("Lion_Attack_Start") && isDeerDeath) {
-			isDeerDeath = false;
+		if (Source.GetComponent<Animation> ().IsPlaying ("Lion_Attack_Start") && isHitReady) {
+			isHitReady = false;
 
 			gotoif = true;
 		
@@ -136,7 +136,7 @@ public class deerbehaviorlion : MonoBehaviour {
 		if (other.GetComponent<Collider> ().tag == "Player") {
 						isNavMesh = true;
 						
-						isDeerDeath = true;
+						isHitReady = true;
 						print ("collided");
 				StartCoroutine (death());
 				}
@@ -208,7 +208,7 @@ public class deerbehaviorlion : MonoBehaviour {
 			isNavMesh = false;
 		} else {
 			isNavMesh = false;
-			isDeerDeath = false;
+			isHitReady = false;
 		}
 	}
 

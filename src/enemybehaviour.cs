@@ -10,9 +10,9 @@ public class enemybehaviour : MonoBehaviour {
 	public GameObject SideCamera,MainCamera,Controls,AttackButton;
 	
 	
-	private bool isDeerDeath;
+	private bool isHitReady;
 	private bool oneTimeAttack = true;
-	private bool isDeerRun;
+	private bool isChasing;
 	private bool isBite = true;
 	private bool oneDeath = true;
 	private bool DeathTrue;
@@ -109,7 +109,7 @@ public class enemybehaviour : MonoBehaviour {
 		// fight intro, and over 36 goes idle.
 		if (dist < 20) {
 			
-			isDeerRun = true;
+			isChasing = true;
 			zebraslider.SetActive(true);
 				}
 		if (dist > 36) {
@@ -117,7 +117,7 @@ public class enemybehaviour : MonoBehaviour {
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = gameObject.transform.position;
 			gameObject.GetComponent<Animation> ().Play ("idle");
 			zebraslider.SetActive(false);
-			isDeerRun = false;
+			isChasing = false;
 		}
 		if (dist > 10 && dist <= 30) {
 						GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = EnemyHuntPos.position;
@@ -147,7 +147,7 @@ public class enemybehaviour : MonoBehaviour {
 			noidle=false;
 		}
 		
-		if (isDeerRun) {
+		if (isChasing) {
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = EnemyHuntPos.position;
 			if(nowalk == false){
 			gameObject.GetComponent<Animation> ().Play ("walk2");
@@ -157,8 +157,8 @@ public class enemybehaviour : MonoBehaviour {
 		
 		
 		// Contact plus the lion's attack clip sets gotoif, which Update turns into one hit.
-		if (Source.GetComponent<Animation> ().IsPlaying ("Lion_Attack_Start") && isDeerDeath) {
-			isDeerDeath = false;
+		if (Source.GetComponent<Animation> ().IsPlaying ("Lion_Attack_Start") && isHitReady) {
+			isHitReady = false;
 			gotoif = true;
 			if (isBite) Invoke ("BiteAgain", 4.0f);
 			isBite = false;
@@ -210,7 +210,7 @@ public class enemybehaviour : MonoBehaviour {
 		
 		
 		if (other.GetComponent<Collider> ().tag == "Player") {
-			isDeerDeath = true;
+			isHitReady = true;
 			
 		}
 	}
@@ -220,7 +220,7 @@ public class enemybehaviour : MonoBehaviour {
 		// While contact lasts, the hit flag is re-armed every 3 s so a held attack can land again.
 		if (other.GetComponent<Collider> ().tag == "Player" && oneTimeAttack) {
 			oneTimeAttack=false;
-			isDeerDeath = true;
+			isHitReady = true;
 			
 			
 			Invoke("AgainAttack" ,3f);
@@ -234,7 +234,7 @@ public class enemybehaviour : MonoBehaviour {
 	
 	void OnTriggerExit(Collider other) {
 		if (other.GetComponent<Collider> ().tag == "Player" && !DeathTrue) {
-			isDeerDeath = false;
+			isHitReady = false;
 		}
 	}
 	

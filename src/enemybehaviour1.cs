@@ -21,8 +21,8 @@ public class enemybehaviour1 : MonoBehaviour {
 	public GameObject MainCamera;
 	public GameObject Controls;
 	public GameObject AttackButton;
-	bool isDeerDeath;
-	bool isDeerRun;
+	bool isHitReady;
+	bool isChasing;
 	private bool oneTimeAttack = true;
 	bool justonce;
 	bool DeathTrue;
@@ -157,7 +157,7 @@ public class enemybehaviour1 : MonoBehaviour {
 
 
 		if (dist<20) {
-			isDeerRun = true;
+			isChasing = true;
             zebraslider.SetActive(true);
         }
 		// Beyond 36 units the enemy stops in place and resets stp and justonce, which re-arms the
@@ -169,7 +169,7 @@ public class enemybehaviour1 : MonoBehaviour {
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = gameObject.transform.position;
 			gameObject.GetComponent<Animation> ().Play ("idle");
 			zebraslider.SetActive(false);
-			isDeerRun = false;
+			isChasing = false;
 		}
 
 		if(dist>10 && dist<=30)
@@ -203,7 +203,7 @@ public class enemybehaviour1 : MonoBehaviour {
         {
             noidle = false;
         }
-		if (isDeerRun) {
+		if (isChasing) {
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = EnemyHuntPos.position;
 			if(!nowalk)
 			{
@@ -215,8 +215,8 @@ public class enemybehaviour1 : MonoBehaviour {
 		
 		// The player's "Take 001" clip during trigger contact counts as a bite on this enemy and
 		// raises gotoif for the damage step above.
-		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isDeerDeath) {
-             isDeerDeath = false;
+		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isHitReady) {
+             isHitReady = false;
 			gotoif = true;
 			if (isBite) Invoke ("BiteAgain", 4.0f);
 			isBite = false;
@@ -271,7 +271,7 @@ public class enemybehaviour1 : MonoBehaviour {
 		// Sets contact with the player; the bite check in Update consumes it.
 		if ( other.GetComponent<Collider>().tag == "Player" ) 
 		{
-            isDeerDeath = true;
+            isHitReady = true;
         }
         
 	}
@@ -281,7 +281,7 @@ public class enemybehaviour1 : MonoBehaviour {
 		// re-arms oneTimeAttack.
 		if ( other.GetComponent<Collider>().tag == "Player"  && oneTimeAttack==true) 
 		{ oneTimeAttack = false;
-            isDeerDeath = true;
+            isHitReady = true;
             Invoke("AgainAttack",3.0f);
         }
 	}
@@ -293,7 +293,7 @@ public class enemybehaviour1 : MonoBehaviour {
 	{
 		if (other.GetComponent<Collider>().tag == "Player" && !DeathTrue ) 
 		{
-            isDeerDeath = false;
+            isHitReady = false;
 		}
 	}
    

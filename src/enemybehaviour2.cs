@@ -21,8 +21,8 @@ public class enemybehaviour2 : MonoBehaviour {
 	public GameObject MainCamera;
 	public GameObject Controls;
 	public GameObject AttackButton;
-	bool isDeerDeath;
-	bool isDeerRun;
+	bool isHitReady;
+	bool isChasing;
 	private bool oneTimeAttack = true;
 	bool justonce;
 	bool DeathTrue;
@@ -155,7 +155,7 @@ public class enemybehaviour2 : MonoBehaviour {
 
 
 		if (dist<20) {
-			isDeerRun = true;
+			isChasing = true;
             zebraslider.SetActive(true);
         }
 		// Past 36 units the enemy idles and re-arms the one-shot fight cutscene.
@@ -166,7 +166,7 @@ public class enemybehaviour2 : MonoBehaviour {
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = gameObject.transform.position;
 			gameObject.GetComponent<Animation> ().Play ("idle");
 			zebraslider.SetActive(false);
-			isDeerRun = false;
+			isChasing = false;
 		}
 
 		if(dist>10 && dist<=30)
@@ -200,7 +200,7 @@ public class enemybehaviour2 : MonoBehaviour {
         {
             noidle = false;
         }
-		if (isDeerRun) {
+		if (isChasing) {
 			GetComponent<UnityEngine.AI.NavMeshAgent> ().destination = EnemyHuntPos.position;
 			if(!nowalk)
 			{
@@ -211,8 +211,8 @@ public class enemybehaviour2 : MonoBehaviour {
 		
 		
 		// Contact during the player's "Take 001" clip is what counts as a hit.
-		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isDeerDeath) {
-             isDeerDeath = false;
+		if (Source.GetComponent<Animation> ().IsPlaying ("Take 001") && isHitReady) {
+             isHitReady = false;
 			gotoif = true;
 			if (isBite) Invoke ("BiteAgain", 4.0f);
 			isBite = false;
@@ -264,7 +264,7 @@ public class enemybehaviour2 : MonoBehaviour {
 	{
 		if ( other.GetComponent<Collider>().tag == "Player" ) 
 		{
-            isDeerDeath = true;
+            isHitReady = true;
         }
         
 	}
@@ -275,7 +275,7 @@ public class enemybehaviour2 : MonoBehaviour {
     void OnTriggerStay(Collider other) {
 		if ( other.GetComponent<Collider>().tag == "Player"  && oneTimeAttack==true) 
 		{ oneTimeAttack = false;
-            isDeerDeath = true;
+            isHitReady = true;
             Invoke("AgainAttack",3.0f);
         }
 	}
@@ -287,7 +287,7 @@ public class enemybehaviour2 : MonoBehaviour {
 	{
 		if (other.GetComponent<Collider>().tag == "Player" && !DeathTrue ) 
 		{
-            isDeerDeath = false;
+            isHitReady = false;
 		}
 	}
    

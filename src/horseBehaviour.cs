@@ -59,7 +59,7 @@ public class horseBehaviour : MonoBehaviour {
 	public UnityEngine.AI.NavMeshAgent mNavMeshAgent;
 
 	
-	private bool isDeerDeath;
+	private bool isHitReady;
 	private bool oneIndex ;
 	private bool isNavMesh ;
 	public bool isDeerRun ;
@@ -163,9 +163,9 @@ public class horseBehaviour : MonoBehaviour {
 		
 		
 		
-		if (Source.GetComponent<Animation>().IsPlaying("Take 001") && isDeerDeath) 
+		if (Source.GetComponent<Animation>().IsPlaying("Take 001") && isHitReady) 
 		{
-			isDeerDeath=false;
+			isHitReady=false;
 			
 			gotoif=true;
 			
@@ -196,7 +196,7 @@ public class horseBehaviour : MonoBehaviour {
 
 		{
 			isNavMesh=true;
-			isDeerDeath=true;
+			isHitReady=true;
 
 
 
@@ -296,7 +296,7 @@ public class horseBehaviour : MonoBehaviour {
 			isNavMesh=false;
 		} else {
 			isNavMesh=false;
-			isDeerDeath=false;
+			isHitReady=false;
 		}
 	}
 

@@ -65,7 +65,7 @@ public class horsebehaviorlion : MonoBehaviour {
 	public UnityEngine.AI.NavMeshAgent mNavMeshAgent;
 
 	
-	private bool isDeerDeath;
+	private bool isHitReady;
 	private bool oneIndex ;
 	private bool isNavMesh ;
 	public bool isDeerRun ;
@@ -167,9 +167,9 @@ public class horsebehaviorlion : MonoBehaviour {
 		
 		
 		
-		if (Source.GetComponent<Animation>().IsPlaying("Lion_Attack_Start") && isDeerDeath) 
+		if (Source.GetComponent<Animation>().IsPlaying("Lion_Attack_Start") && isHitReady) 
 		{
-			isDeerDeath=false;
+			isHitReady=false;
 			
 			gotoif=true;
 			
@@ -200,7 +200,7 @@ public class horsebehaviorlion : MonoBehaviour {
 		{
 			
 			isNavMesh=true;
-			isDeerDeath=true;
+			isHitReady=true;
 			
 			
 			
@@ -296,7 +296,7 @@ public class horsebehaviorlion : MonoBehaviour {
 			isNavMesh=false;
 		} else {
 			isNavMesh=false;
-			isDeerDeath=false;
+			isHitReady=false;
 		}
 	}
 
